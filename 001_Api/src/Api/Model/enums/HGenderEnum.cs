@@ -1,0 +1,13 @@
+using System;
+
+
+namespace Elmetro.Di.Api.Enum
+{
+    public enum HGenderEnum
+    {
+        Unknown,
+        Male,
+        Female,
+        Other
+    }
+}

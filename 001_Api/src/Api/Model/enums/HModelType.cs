@@ -1,0 +1,18 @@
+using Elmetro.Di.Api.ElementModel;
+
+namespace Elmetro.Di.Api.Enum
+{
+    /// <summary>
+    /// HModelType 체크 
+    /// </summary>
+    public enum HModelType
+    {
+        Create,
+
+        Modify,
+
+        Delete,
+
+        None
+    }
+}

@@ -1,0 +1,8 @@
+namespace Elmetro.Di.Api.Enum
+{
+    public enum HResultEnum
+    {
+        FAILURE,
+        SUCCESS
+    }
+}

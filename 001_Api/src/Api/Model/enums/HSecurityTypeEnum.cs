@@ -1,0 +1,11 @@
+using System;
+using Elmetro.Di.Api.ElementModel;
+
+namespace Elmetro.Di.Api.Enum
+{
+    public enum HSecurityTypeEnum
+    {
+        TLS,
+        NonTLS
+    }
+}

@@ -1,0 +1,7 @@
+namespace Elmetro.Di.Api.Util.Interface
+{
+    public interface IValidation
+    {
+        void Validate();
+    }
+}

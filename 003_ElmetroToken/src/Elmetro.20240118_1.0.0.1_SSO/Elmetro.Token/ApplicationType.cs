@@ -1,0 +1,10 @@
+using System;
+
+
+namespace Elmetro.Token.Enum
+{
+    public enum ApplicationType
+    {
+        Di
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+namespace Elmetro.Ef.Agent.Update.Enum
+{
+    public enum HSecurityTypeEnum
+    {
+        TLS,
+        NonTLS
+    }
+}

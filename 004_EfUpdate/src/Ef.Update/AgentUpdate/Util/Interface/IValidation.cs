@@ -1,0 +1,7 @@
+namespace Elmetro.Ef.Agent.Update.Util.Interface
+{
+    public interface IValidation
+    {
+        void Validate();
+    }
+}

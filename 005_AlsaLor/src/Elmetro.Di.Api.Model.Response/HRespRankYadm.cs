@@ -1,0 +1,23 @@
+namespace Elmetro.Di.Api.Model.Response {
+    using System.Runtime.Serialization;
+    
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="HRespRankYadm", Namespace="http://schemas.datacontract.org/2004/07/Elmetro.Di.Api.Model.Response")]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    public class HRespRankYadm : global::Elmetro.Di.Api.Model.Response.HResp {
+        
+        private global::Elmetro.Di.Api.Model.Referral.HRankYadm[] HRankYadmField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public global::Elmetro.Di.Api.Model.Referral.HRankYadm[] HRankYadm {
+            get {
+                return this.HRankYadmField;
+            }
+            set {
+                this.HRankYadmField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace Elmetro.Di.Api.Model.Response {
+    using System.Runtime.Serialization;
+    
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="HRespSdbkYadm", Namespace="http://schemas.datacontract.org/2004/07/Elmetro.Di.Api.Model.Response")]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    public class HRespSdbkYadm : global::Elmetro.Di.Api.Model.Response.HResp {
+        
+        private global::Elmetro.Di.Api.Model.Referral.HSdbkYadm[] HospitalListField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public global::Elmetro.Di.Api.Model.Referral.HSdbkYadm[] HospitalList {
+            get {
+                return this.HospitalListField;
+            }
+            set {
+                this.HospitalListField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace Elmetro.Di.Api.Model.Response {
+    using System.Runtime.Serialization;
+    
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="HRespYadmStc", Namespace="http://schemas.datacontract.org/2004/07/Elmetro.Di.Api.Model.Response")]
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    public class HRespYadmStc : global::Elmetro.Di.Api.Model.Response.HResp {
+        
+        private global::Elmetro.Di.Api.Model.Referral.HYadmStc[] HYadmStcField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public global::Elmetro.Di.Api.Model.Referral.HYadmStc[] HYadmStc {
+            get {
+                return this.HYadmStcField;
+            }
+            set {
+                this.HYadmStcField = value;
+            }
+        }
+    }
+}
