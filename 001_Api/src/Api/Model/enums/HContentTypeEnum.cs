@@ -23,6 +23,10 @@ namespace Elmetro.Di.Api.Enum
         /// plain/text
         /// </summary>
         [EnumStringValue("plain/text")]
-        PlainText
+        PlainText,
+        [EnumStringValue("text/html")]
+        HTML,
+        [EnumStringValue("application/json")]
+        JSON
     }
 }

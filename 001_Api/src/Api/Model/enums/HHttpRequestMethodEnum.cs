@@ -13,6 +13,8 @@ namespace Elmetro.Di.Api.Enum
         [EnumStringValue("PUT")]
         PUT,
         [EnumStringValue("DELETE")]
-        DELETE
+        DELETE,
+        [EnumStringValue("GET")]
+        Get
     }
 }

@@ -13,6 +13,8 @@ namespace Elmetro.Di.Api.Enum
 
         Delete,
 
-        None
+        None,
+
+        Post = Create
     }
 }

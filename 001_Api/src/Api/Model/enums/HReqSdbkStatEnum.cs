@@ -57,7 +57,12 @@ namespace Elmetro.Di.Api.Enum
         /// </summary>
         [EnumStringValue("9")]
         [EnumDisplayValue("임시저장")]
-        Draft = 9
+        Draft = 9,
+
+        /// <summary>
+        /// 잘못된 상태
+        /// </summary>
+        Invalid = -1
  
     }
 }

@@ -3,6 +3,7 @@ namespace Elmetro.Di.Api.Enum
     public enum HResultEnum
     {
         FAILURE,
-        SUCCESS
+        SUCCESS,
+        FAIL = FAILURE
     }
 }

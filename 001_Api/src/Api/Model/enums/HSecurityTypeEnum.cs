@@ -6,6 +6,9 @@ namespace Elmetro.Di.Api.Enum
     public enum HSecurityTypeEnum
     {
         TLS,
-        NonTLS
+        NonTLS,
+        MutualAuthentication,
+        Token,
+        PLAIN
     }
 }

@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using System.Text;
 using Elmetro.Di.Api.Extension;
 using Elmetro.Di.Api.Model.Abstract;
-using Elmetro.Di.Api.Model.Element;
 using Elmetro.Di.Api.Model.Validation;
 using Elmetro.Di.Api.Util;
 using Hl7.Fhir.Model;

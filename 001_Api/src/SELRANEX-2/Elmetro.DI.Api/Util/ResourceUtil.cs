@@ -158,9 +158,9 @@ namespace Elmetro.Di.Api.Util
         }
         #endregion
 
-        public static Extension ToExtension(string url, string value)
+        public static Hl7.Fhir.Model.Extension ToExtension(string url, string value)
         {
-            return new Extension()
+            return new Hl7.Fhir.Model.Extension()
             {
                 Url = url,
                 Value = new FhirString(value)

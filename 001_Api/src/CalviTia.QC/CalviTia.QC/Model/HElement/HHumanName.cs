@@ -1,7 +1,6 @@
 using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Model.Validation;
 using Hl7.Fhir.Model;
-using Hl7.Fhir.Model.Primitives;
 using System;
 using System.Collections.Generic;
 using System.Linq;
