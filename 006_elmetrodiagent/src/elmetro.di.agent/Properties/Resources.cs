@@ -4,7 +4,7 @@ using System.IO;
 namespace Elmetro.Di.Agent.Properties
 {
     /// <summary>
-    /// 에이전트 리소스. 원본 아이콘 그림이 없어 EformElmetro 는 코드로 만든 빈(투명) 16x16 아이콘이다 (placeholder).
+    /// 에이전트 리소스. 원본 아이콘 그림이 없어 EformElmetro 는 코드로 만든 단색 16x16 아이콘이다 (placeholder).
     /// </summary>
     internal static class Resources
     {
@@ -24,6 +24,11 @@ namespace Elmetro.Di.Agent.Properties
                         w.Write((byte)16); w.Write((byte)16); w.Write((byte)0); w.Write((byte)0);
                         w.Write((short)1); w.Write((short)32); w.Write(40 + 1024 + 64); w.Write(6 + 16);
                         w.Write(40); w.Write(16); w.Write(32); w.Write((short)1); w.Write((short)32);
+                        w.Seek(6 + 16 + 40, SeekOrigin.Begin);
+                        for (int i = 0; i < 256; i++)
+                        {
+                            w.Write(unchecked((int)0xFF2060C0)); // ARGB: 파란색, 불투명
+                        }
                     }
                     eformElmetro = new Icon(new MemoryStream(ico));
                 }
