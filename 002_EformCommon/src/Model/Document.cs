@@ -1,5 +1,4 @@
 using ELMETRO.EformEntry.DataClass;
-using ELMETRO.EformEntry.Model.Configuration;
 using ELMETRO.EformEntry.ResponseModel;
 using ELMETRO.EformEntry.Service.Library;
 using ELMETRO.EformEntry.Util;

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Data;
 
 [ComVisible(false)]
-[ServiceContract(Namespace = "http://ef.elmetro.example/emrmgr")]
+[ServiceContract(Namespace = "http://ef.elmetro.or.kr/emrmgr")]
 [Guid("BDC224A3-F32C-47B4-A14C-80944A2C89AE")]
 public interface IDocService
 {

@@ -3,6 +3,7 @@ using System.ServiceModel;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using Elmetro.Ef.Eform;
 
 [ComVisible(false)]
 [Guid("72146840-D495-4FE2-B5A3-C0A5541934AC")]
@@ -39,19 +40,19 @@ public class ChunaServiceClient : ClientBase<IChunaService>, IChunaService
 		return base.Channel.createChunaData(ykiho, json);
 	}
 
-	public string deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd)
+	public string deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd, string acdtRcvNo)
 	{
-		return base.Channel.deleteChunaData(ykiho, patJno, diagDd, insupTpCd);
+		return base.Channel.deleteChunaData(ykiho, patJno, diagDd, insupTpCd, acdtRcvNo);
 	}
 
-	public string selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd)
+	public string selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd, string acdtRcvNo)
 	{
-		return base.Channel.selectPatChunaCnt(patJno, ykiho, diagYr, insupTpCd);
+		return base.Channel.selectPatChunaCnt(patJno, ykiho, diagYr, insupTpCd, acdtRcvNo);
 	}
 
-	public string selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage)
+	public string selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string acdtRcvNo, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage)
 	{
-		return base.Channel.selectYadmChunaList(ykiho, patJno, patNm, diagYr, patBth, searchGubun, insupTpCd, diagDdFrom, diagDdTo, currentPage, recordCountPerPage);
+		return base.Channel.selectYadmChunaList(ykiho, patJno, patNm, diagYr, patBth, searchGubun, insupTpCd, acdtRcvNo, diagDdFrom, diagDdTo, currentPage, recordCountPerPage);
 	}
 
 	public string selectChunaData(string ykiho, string diagDd, string patHpin)

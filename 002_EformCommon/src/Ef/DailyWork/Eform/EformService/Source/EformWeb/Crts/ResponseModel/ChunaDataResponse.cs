@@ -77,6 +77,8 @@ namespace ELMETRO.EformEntry.ResponseModel
                                                                         tbObj["APND_FILE_NM"].ToString(),
                                                                         tbObj["APND_FILE_SZ"].ToString(),
                                                                         tbObj["LOCAL_FILE_PTH"].ToString(),
+                                                                        tbObj.ContainsKey("INSUP_TP_CD") ? tbObj["INSUP_TP_CD"].ToString() : "",
+                                                                        tbObj.ContainsKey("FOM_REF_BIZ_TP_CD") ? tbObj["FOM_REF_BIZ_TP_CD"].ToString() : "",
                                                                         tbObj["APND_FILE_TBL_CZITM_CD"].ToString(),
                                                                         tbObj["APND_FILE_FOM_CZITM_CD"].ToString(),
                                                                         "N"
