@@ -44,7 +44,8 @@ namespace ELMETRO.EformEntry.Service.Library
                 {
                     result = false,
                     errorMessage = ex.Message,
-                    errorCode = ex is EndpointNotFoundException ? "error.agent.endpoint" : "error.agent.unknown"
+                    errorCode = ex is EndpointNotFoundException ? "error.agent.endpoint" : "error.agent.unknown",
+                    data = (object)null
                 })));
         }
 
