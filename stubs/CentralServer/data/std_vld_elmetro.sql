@@ -1,0 +1,37 @@
+-- e-form standard validation data (표준검증 데이터) the updater downloads as data\std_vld_elmetro.db (component SD):
+-- the stand-in central server builds the SQLite file from this script at start (files/std_vld_elmetro.db).
+-- Tables as 001 MessageUtil.GetStdVldData and 002 StdVldData read them.
+CREATE TABLE STD_VLD_ELMETRO (SUPL_DATA_FOM_CD TEXT, FOM_VER TEXT, TBL_FOM_CZITM_CD TEXT, FOM_CZITM_CD TEXT, TBL_FOM_CZITM_NM TEXT,
+  FOM_CZITM_NM TEXT, SORT_ORD INTEGER, ESS_YN_TP_CD TEXT, DATA_TY_NM TEXT, DATA_SZ INTEGER, VLD_VAL_TXT TEXT, USE_YN TEXT,
+  HI_TBL_FOM_CZITM_CD TEXT, HI_FOM_CZITM_CD TEXT, LWRN_CZITM_RSTRC_TXT TEXT, DTL_TXT TEXT, USE_STA_DD TEXT, USE_END_DD TEXT,
+  CHG_NTFC_DD TEXT, CRE_DT TEXT, HI_TBL_FOM_CZITM_NM TEXT, HI_FOM_CZITM_NM TEXT, MAX_ROW_CNT INTEGER);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','METADATA','SUPL_DATA_FOM_CD','메타데이터','보완자료서식코드',1,'E','VARCHAR',10,'^.+$','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','METADATA','FOM_VER','메타데이터','서식버전',2,'E','VARCHAR',3,'^[0-9]{3}$','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','METADATA','YKIHO','메타데이터','요양기관기호',3,'E','VARCHAR',8,'^[0-9]{8}$','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','METADATA','DMD_NO','메타데이터','청구번호',4,'C','VARCHAR',10,'','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','METADATA','PAT_NM','메타데이터','수진자성명',5,'E','VARCHAR',50,'','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','METADATA','SP_SNO','메타데이터','명세서일련번호',6,'C','VARCHAR',5,'^[0-9]*$','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','ELEMENTS','DIAG_DD','항목','진료일자',7,'E','VARCHAR',8,'^[0-9]{8}$','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','ELEMENTS','RMK_TXT','항목','비고',8,'C','VARCHAR',4000,'','Y','','','','','20000101','99991231','','20261201','','',0);
+INSERT INTO STD_VLD_ELMETRO VALUES ('EF0001','001','ELEMENTS','APND_DATA_NO','항목','첨부자료',9,'C','VARCHAR',19,'','Y','','','','','20000101','99991231','','20261201','','',0);
+CREATE TABLE TBL_COMM_ELMETRO (COMM_TY_CD TEXT, COMM_CD TEXT, COMM_CD_NM TEXT, REF_CD TEXT);
+INSERT INTO TBL_COMM_ELMETRO VALUES ('FILE_VERSION','STD_VLD_ELMETRO','1.0.0.1','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('SUPL_DATA_FOM_CD','EF0001','심사보완자료','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('SUPL_DATA_FOM_CD','EF0002','이의신청서','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('AGENT_ETC','MAX_SZ','52428800','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('AGENT_ETC','pdf','','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('AGENT_ETC','jpg','','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('AGENT_ETC','txt','','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.selectError','조회 중 오류가 발생하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.saveError','저장 중 오류가 발생하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.updateError','수정 중 오류가 발생하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.deleteError','삭제 중 오류가 발생하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.downloadError','다운로드 중 오류가 발생하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.validation','기재형식 점검이 완료되지 않았습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.keyRequiredEGb','{0} 항목은 필수 기재 항목입니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.unavailableSize','{0} 항목의 길이가 허용 크기를 넘습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.unavailableValue','{0} 항목의 값이 형식에 맞지 않습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.token','토큰 생성 중 오류가 발생하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','msg.agentupdate.completed','{0} ({1}) 업데이트를 완료하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agentupdate.update','업데이트 서버에 연결할 수 없습니다. ({0})','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agentupdate.unknown','업데이트 중 오류가 발생하였습니다. ({0})','');
