@@ -39,7 +39,7 @@ namespace Elmetro.Ef.Agent.Update
         /// <summary>
         /// config 파일명
         /// </summary>
-        private string _configFileNameUpdate = "hiraiea.exe.config";
+        private string _configFileNameUpdate = "belrinex.exe.config";
 
         private string updateErrlog = String.Empty;
         private string updatelog = String.Empty;
@@ -47,7 +47,7 @@ namespace Elmetro.Ef.Agent.Update
         public AgentUpdate(Common SYS) : base(SYS)
         {
             InitializeComponent();
-            KillApplication("hiraiea");
+            KillApplication("belrinex");
         }
 
         private readonly object Locker = new object();
@@ -69,7 +69,7 @@ namespace Elmetro.Ef.Agent.Update
         {
             DllConfigSave();
             StartAgent();
-            KillApplication("FenraNix");
+            KillApplication("ElmetroAgentUpdate");
         }
 
         private void SetInitialize()
@@ -98,7 +98,7 @@ namespace Elmetro.Ef.Agent.Update
 
 
                 StartAgent();
-                KillApplication("FenraNix");
+                KillApplication("ElmetroAgentUpdate");
             }
             else if (updatelog != String.Empty)
             {
@@ -494,7 +494,7 @@ namespace Elmetro.Ef.Agent.Update
         {
             try
             {
-                byte[] agentDllData = System.IO.File.ReadAllBytes(@"hiraiea.exe");
+                byte[] agentDllData = System.IO.File.ReadAllBytes(@"belrinex.exe");
                 Assembly agentAssembly = System.Reflection.Assembly.Load(agentDllData);
                 String elmetroAgentVersion = GetAssemblyVerSion(agentAssembly.GetName().Version.ToString());
 
@@ -514,7 +514,7 @@ namespace Elmetro.Ef.Agent.Update
                 Assembly comAssembly = System.Reflection.Assembly.Load(comDllData);
                 String comVersion = GetAssemblyVerSion(comAssembly.GetName().Version.ToString());
 
-                byte[] updateDllData = System.IO.File.ReadAllBytes(@"FenraNix.exe");
+                byte[] updateDllData = System.IO.File.ReadAllBytes(@"ElmetroAgentUpdate.exe");
                 Assembly updateAssembly = System.Reflection.Assembly.Load(updateDllData);
                 String updateVersion = GetAssemblyVerSion(updateAssembly.GetName().Version.ToString());
 
@@ -681,7 +681,7 @@ namespace Elmetro.Ef.Agent.Update
             try
             {
                 Thread.Sleep(2000);
-                Process.Start(currentPath + "\\hiraiea.exe");
+                Process.Start(currentPath + "\\belrinex.exe");
             }
             catch (System.ComponentModel.Win32Exception)
             {
@@ -774,7 +774,7 @@ namespace Elmetro.Ef.Agent.Update
         {
             DllConfigSave();
             StartAgent();
-            KillApplication("FenraNix");
+            KillApplication("ElmetroAgentUpdate");
         }
     }
 }
