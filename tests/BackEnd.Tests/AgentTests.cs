@@ -38,7 +38,7 @@ namespace BackEnd.Tests
             try
             {
                 HRespSick sick = Channel<IService>("rm").HSrchSickList("11100001", "E11", null, null, null, null);
-                Assert.Contains(sick.HDiagnosis, s => s.SickSym == "E11");
+                Assert.Contains(sick.HDiagnosis, s => s.Code == "E11");
 
                 Assert.Contains("\"CNT\"", Channel<IChunaService>("rtsmgr").selectPatChunaCnt("P0001", "11100001", "2026", "4", null));
                 Assert.Contains("2026120300000000003", Channel<IDocService>("emrmgr").efomNtfcList("0", "11100001", "03"));
