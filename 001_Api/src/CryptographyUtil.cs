@@ -134,9 +134,9 @@ namespace Elmetro.Di.Api.Util
 
             if (string.IsNullOrEmpty(this.Password)) throw new Exception("인증서 패스워드 정보가 필요합니다.");
 
-            X509Certificate2 x509 = new X509Certificate2();
+            // Mono: X509Certificate2.Import 는 지원되지 않아 생성자로 읽는다
 
-            x509.Import(this.CertFilePath, this.Password, X509KeyStorageFlags.DefaultKeySet);
+            X509Certificate2 x509 = new X509Certificate2(this.CertFilePath, this.Password, X509KeyStorageFlags.DefaultKeySet);
 
             return x509;
         }

@@ -188,8 +188,8 @@ namespace Elmetro.Di.Api.Util
                     throw new Exception("인증서의 비밀번호를 알 수 없습니다.");
                 }
 
-                X509Certificate2 x509 = new X509Certificate2();
-                x509.Import(CertFilePath, Password, X509KeyStorageFlags.DefaultKeySet);
+                // Mono: X509Certificate2.Import 는 지원되지 않아 생성자로 읽는다
+                X509Certificate2 x509 = new X509Certificate2(CertFilePath, Password, X509KeyStorageFlags.DefaultKeySet);
 
                 e.RawRequest.ClientCertificates.Add(x509);
             }

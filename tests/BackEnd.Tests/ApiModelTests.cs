@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Elmetro.Di.Api.Enum;
+using Elmetro.Di.Api.Model.HElement;
+using Elmetro.Di.Api.Model.Referral;
+using Elmetro.Di.Api.Model.Validation;
+using Elmetro.Di.Api.Util;
+using Hl7.Fhir.Model;
+using Hl7.Fhir.Rest;
+using Hl7.Fhir.Serialization;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    public class ApiModelTests
+    {
+        // 진료의뢰서 (090 서식): 송신 12345678 -> 수신 87654321
+        private static HReq NewRequest()
+        {
+            return new HReq
+            {
+                YadmId = "12345678",
+                ReqSdbkNo = "1234567820240101001",
+                ReqSdbkStat = HReqSdbkStatEnum.Active,
+                Ptnt = new HPtnt
+                {
+                    Ssn = "8001011234567",
+                    Name = new HHumanName("홍", "길동"),
+                    Gender = HGenderEnum.Male,
+                    Bth = "1980-01-01",
+                    TelNo = new HTelecom(HContactPointSystemEnum.Phone, HContactPointUseEnum.Home, "010-1234-5678")
+                },
+                ChrgDr = new HChrgDr { License = "12345", Name = new HHumanName("김", "의사") },
+                SndYadm = new HYadm { Code = "12345678", Name = "송신의원" },
+                RcvYadm = new HYadm { Code = "87654321", Name = "수신병원" },
+                SndDept = new HDept { Code = "01", Name = "내과" },
+                SndDeptDtl = new HDept { Code = "0101", Name = "소화기내과" },
+                Sick = new HSick { Code = "K297", KorName = "상세불명의 위염" },
+                DiagReqCliRs = HDiagReqCliRsEnum.Diagnosis,
+                ReqRsTxt = "정밀 검사 의뢰"
+            };
+        }
+
+        [Fact]
+        public void CreateRequestBundleParsesBackIntoTheSameReferral()
+        {
+            HReq req = NewRequest();
+            req.Ptnt.Referenced = "Patient/p1"; // 서버가 주민번호로 찾아 준 환자 참조
+            Bundle bundle = ResourceUtil.CreateRequest(req);
+
+            // 서버가 트랜잭션을 저장하듯: 새 자원에 id, urn:uuid 참조를 Type/id 로
+            Dictionary<string, string> ids = new Dictionary<string, string>();
+            int n = 0;
+            foreach (Bundle.EntryComponent entry in bundle.Entry.Where(e => e.FullUrl != null))
+            {
+                entry.Resource.Id = "r" + (++n);
+                ids[entry.FullUrl] = entry.Resource.TypeName + "/" + entry.Resource.Id;
+            }
+            string json = FhirSerializer.SerializeResourceToJson(bundle, SummaryType.False);
+            json = ids.Aggregate(json, (j, kv) => j.Replace(kv.Key, kv.Value));
+
+            Bundle parsed = new FhirJsonParser().Parse<Bundle>(json);
+            HPtnt stored = NewRequest().Ptnt;
+            stored.CreateResource("p1");
+            parsed.Entry.Add(new Bundle.EntryComponent { Resource = stored.Patient });
+            HReq back = new HReq(parsed, HReqSdbkStatEnum.Active, "12345678");
+
+            Assert.Equal("1234567820240101001", back.ReqSdbkNo);
+            Assert.Equal("8001011234567", back.Ptnt.Ssn);
+            Assert.Equal("홍길동", back.Ptnt.Name.Family + back.Ptnt.Name.Given);
+            Assert.Equal("12345678", back.SndYadm.Code);
+            Assert.Equal("87654321", back.RcvYadm.Code);
+            Assert.Equal("K297", back.Sick.Code);
+            Assert.Equal(HDiagReqCliRsEnum.Diagnosis, back.DiagReqCliRs);
+        }
+
+        [Fact]
+        public void RequestValidationReportsMissingReason()
+        {
+            HReq req = NewRequest();
+            req.ReqRsTxt = null;
+
+            List<ValidationResult> results = req.Validation(true);
+
+            Assert.Contains(results, r => r.VariableName == "ReqRsTxt" && r.ValidationType == HValidationTypeEnum.Null);
+        }
+
+        [Fact]
+        public void DuplicateCountValidationRejectsSsnWithImpossibleDate()
+        {
+            List<ValidationResult> results = ValidateUtil.HCntDupByDateAndSSNValidation("12345678", DateTime.Today, "8013401234567");
+
+            ValidationResult result = Assert.Single(results);
+            Assert.Equal(HValidationTypeEnum.Type, result.ValidationType);
+        }
+
+        [Fact]
+        public void CryptographyUtilRoundTripsThroughTestCertificate()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "apitest-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string key = Path.Combine(dir, "key.pem"), crt = Path.Combine(dir, "crt.pem"), pfx = Path.Combine(dir, "test.pfx");
+            Run("openssl", $"req -x509 -newkey rsa:2048 -nodes -keyout {key} -out {crt} -days 1 -subj /CN=test");
+            Run("openssl", $"pkcs12 -export -in {crt} -inkey {key} -out {pfx} -passout pass:secret -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
+
+            CryptographyUtil util = new CryptographyUtil(pfx, "secret");
+            string cipher = util.Encrypt("의뢰서 본문");
+
+            Assert.NotEqual("의뢰서 본문", cipher);
+            Assert.Equal("의뢰서 본문", util.Decrypt(cipher));
+        }
+
+        [Fact]
+        public void SetMessageFormatsTheStdVldMessage()
+        {
+            // MessageUtil 은 실행 파일 폴더(Application.StartupPath, 여기서는 testhost 의 폴더)의 data\ 를 읽는다
+            string data = Path.Combine(System.Windows.Forms.Application.StartupPath, "data");
+            bool made = !Directory.Exists(data);
+            Directory.CreateDirectory(data);
+            string db = Path.Combine(data, "std_vld_elmetro.db"), saved = db + ".saved";
+            if (File.Exists(db)) File.Move(db, saved);
+            try
+            {
+                using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + db))
+                {
+                    conn.Open();
+                    string columns = "SUPL_DATA_FOM_CD, FOM_VER, TBL_FOM_CZITM_CD, FOM_CZITM_CD, TBL_FOM_CZITM_NM, FOM_CZITM_NM, SORT_ORD, ESS_YN_TP_CD, DATA_TY_NM, DATA_SZ, VLD_VAL_TXT, USE_YN, HI_TBL_FOM_CZITM_CD, HI_FOM_CZITM_CD, LWRN_CZITM_RSTRC_TXT, DTL_TXT, USE_STA_DD, USE_END_DD, CHG_NTFC_DD, CRE_DT, HI_TBL_FOM_CZITM_NM, HI_FOM_CZITM_NM, MAX_ROW_CNT";
+                    new SQLiteCommand($"CREATE TABLE STD_VLD_ELMETRO ({columns});" +
+                        "CREATE TABLE TBL_COMM_ELMETRO (COMM_TY_CD, COMM_CD, COMM_CD_NM);" +
+                        "INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD', 'error.agent.ykiho', '요양기관기호 {0} 오류');" +
+                        "INSERT INTO TBL_COMM_ELMETRO VALUES ('ETC_CD', 'error.agent.ykiho', '다른 분류');", conn).ExecuteNonQuery();
+                }
+
+                MessageUtil messageUtil = new MessageUtil();
+                messageUtil.GetStdVldData();
+
+                Assert.True(messageUtil.IsConnected, messageUtil.StrErrMsg);
+                Assert.Equal("error.agent.ykiho : 요양기관기호 99999999 오류", messageUtil.SetMessage("error.agent.ykiho", "99999999"));
+                Assert.Equal("error.agent.none", messageUtil.SetMessage("error.agent.none"));
+            }
+            finally
+            {
+                SQLiteConnection.ClearAllPools();
+                File.Delete(db);
+                if (File.Exists(saved)) File.Move(saved, db);
+                if (made) Directory.Delete(data, true);
+            }
+        }
+
+        private static void Run(string file, string args)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                string err = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, err);
+            }
+        }
+    }
+}
