@@ -3,7 +3,6 @@ using System;
 using System.ServiceModel;
 
 using Elmetro.Di.Api.Model.Referral;
-using Elmetro.Di.Api.Model.Response.Json;
 
 using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Util;

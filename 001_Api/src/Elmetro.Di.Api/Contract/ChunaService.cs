@@ -5,18 +5,11 @@ using System.Runtime.Serialization.Json;
 using System.ServiceModel;
 
 using Elmetro.Di.Api.Constant;
-using Elmetro.Di.Api.Contract.Constant;
-using Elmetro.Di.Api.Contract.Model;
-using Elmetro.Di.Api.FHIR.Factory;
-using Elmetro.Di.Api.FHIR.Helper;
-using Elmetro.Di.Api.Helper;
-using Elmetro.Di.Api.XML.Hcxp;
 
 using Hl7.Fhir.Model;
 using Hl7.Fhir.Serialization;
 
 // Token 관련
-using Elmetro.Token.SignXmlTool;
 
 namespace Elmetro.Di.Api.Contract
 {

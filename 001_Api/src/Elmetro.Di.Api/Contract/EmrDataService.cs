@@ -5,20 +5,12 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel;
 using Elmetro.Di.Api.Constant;
-using Elmetro.Di.Api.Contract.Constant;
-using Elmetro.Di.Api.Contract.Model;
-using Elmetro.Di.Api.FHIR.Factory;
-using Elmetro.Di.Api.FHIR.Helper;
-using Elmetro.Di.Api.FHIR.Model;
-using Elmetro.Di.Api.Helper;
-using Elmetro.Di.Api.XML.Hcxp;
 using Hl7.Fhir.Model;
 using Hl7.Fhir.Rest;
 using Hl7.Fhir.Serialization;
 using Hl7.Fhir.Validation;
 
 // Token 관련
-using Elmetro.Token.SignXmlTool;
 
 namespace Elmetro.Di.Api.Contract
 {
@@ -103,6 +95,15 @@ namespace Elmetro.Di.Api.Contract
 			string ykiho, string patNm, string patJno,
 			string patBth, string hospRno, string diagTpCd,
 			string diagFrDd, string diagEndDd,
+			string currentPage, string recordCountPerPage);
+		#endregion
+
+		#region 약제급여기준(DRG)
+		[OperationContract]
+		string selectDrgReqDocList(
+			string reqGb,
+			string ykiho, string ddType, string ddTypeFrom, string ddTypeTo,
+			string rcvNo, string drgReqDataTpCd, string prsStat,
 			string currentPage, string recordCountPerPage);
 		#endregion
 

@@ -33,14 +33,7 @@ namespace Elmetro.Di.Api.Util
             request.Timeout = Timeout;
             request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
-            if (TokenHeader != null)
-            {
-                SetHeader(request, "userId", TokenHeader.UserId);
-                SetHeader(request, "authentication-token-identifier", TokenHeader.AuthenticationTokenIdentifier);
-                SetHeader(request, "authentication-token-verifier", TokenHeader.AuthenticationTokenVerifier);
-                SetHeader(request, "authentication-timestamp", TokenHeader.AuthenticationTimestamp);
-                SetHeader(request, "authentication-mac", TokenHeader.AuthenticationMac);
-            }
+            SetTokenHeaders(request);
 
             if (method != HHttpRequestMethodEnum.GET && method != HHttpRequestMethodEnum.Get)
             {
@@ -97,6 +90,21 @@ namespace Elmetro.Di.Api.Util
                     gz.Write(data, 0, data.Length);
                 }
                 return ms.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// TokenHeader 가 있으면 인증 헤더를 붙인다
+        /// </summary>
+        protected void SetTokenHeaders(HttpWebRequest request)
+        {
+            if (TokenHeader != null)
+            {
+                SetHeader(request, "userId", TokenHeader.UserId);
+                SetHeader(request, "authentication-token-identifier", TokenHeader.AuthenticationTokenIdentifier);
+                SetHeader(request, "authentication-token-verifier", TokenHeader.AuthenticationTokenVerifier);
+                SetHeader(request, "authentication-timestamp", TokenHeader.AuthenticationTimestamp);
+                SetHeader(request, "authentication-mac", TokenHeader.AuthenticationMac);
             }
         }
 

@@ -13,7 +13,6 @@ using Elmetro.Token;
 using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Model.Response;
 using Elmetro.Di.Api.Model.Common;
-using Elmetro.Di.Api.Model.Token;
 namespace Elmetro.Di.Api.Contract.Impl
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single), Guid("5AF5F8F4-2DB6-4D8D-91B0-79F94280B79B")]

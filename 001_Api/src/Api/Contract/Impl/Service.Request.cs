@@ -17,8 +17,6 @@ namespace Elmetro.Di.Api.Contract.Impl
     using Elmetro.Di.Api.Extension;
     using Elmetro.Di.Api.Model.Common;
     using Elmetro.Di.Api.Enum;
-    using Elmetro.Di.Api.Share;
-    using Confirmation;
 
     public partial class Service : IService, IDisposable
     {

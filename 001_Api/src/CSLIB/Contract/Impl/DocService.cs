@@ -767,6 +767,55 @@ namespace Elmetro.Di.Api.Contract.Impl
 
         #endregion
 
+        #region 약제급여기준(DRG)
+        public string selectDrgReqDocList(string reqGb, string ykiho, string ddType, string ddTypeFrom, string ddTypeTo, string rcvNo, string drgReqDataTpCd, string prsStat, string currentPage, string recordCountPerPage)
+        {
+            try
+            {
+                HttpUtil httpUtil = new HttpUtil();
+                httpUtil.SecurityType = HSecurityTypeEnum.NonTLS;
+                httpUtil.Timeout = _timeout;
+
+                StringBuilder paramBuilder = new StringBuilder();
+                paramBuilder.AppendFormat("reqGb={0}", reqGb);
+                paramBuilder.AppendFormat("&ykiho={0}", ykiho);
+                paramBuilder.AppendFormat("&ddType={0}", ddType);
+                paramBuilder.AppendFormat("&ddTypeFrom={0}", ddTypeFrom);
+                paramBuilder.AppendFormat("&ddTypeTo={0}", ddTypeTo);
+                paramBuilder.AppendFormat("&rcvNo={0}", rcvNo);
+                paramBuilder.AppendFormat("&drgReqDataTpCd={0}", drgReqDataTpCd);
+                paramBuilder.AppendFormat("&prsStat={0}", prsStat);
+                paramBuilder.AppendFormat("&currentPage={0}", currentPage);
+                paramBuilder.AppendFormat("&recordCountPerPage={0}", recordCountPerPage);
+
+                httpUtil.Url = string.Format("{0}?{1}", GetRestUrl("selectDrgReqDocList"), paramBuilder.ToString());
+
+                _logUtil.SaveErrorLog("selectDrgReqDocList(request): " + paramBuilder.ToString(), logger, "DEBUG");
+
+                Response<DBNull> errResponse = null;
+                if (!SetUserToken(httpUtil, ykiho, ref errResponse))
+                {
+                    return JsonConvert.SerializeObject(errResponse);
+                }
+
+                string response = httpUtil.Request(HHttpRequestMethodEnum.POST, HContentTypeEnum.PlainText, paramBuilder.ToString(),false);
+                _logUtil.SaveErrorLog("selectDrgReqDocList(response): " + response, logger, "DEBUG");
+                return response;
+            }
+            catch
+            {
+                DocResponse<DBNull> docResponse = new DocResponse<DBNull>();
+                docResponse.Result = false;
+                docResponse.ErrorCode = "error.agent.selectError";
+
+                _logUtil.SaveErrorLog(messageUtil.SetMessage(docResponse.ErrorCode), logger, "ERROR");
+
+                return JsonConvert.SerializeObject(docResponse);
+            }
+        }
+
+        #endregion
+
         #region 점검관리(약제급여)
 
 

@@ -5,7 +5,6 @@ using Elmetro.Di.Api.Model.File;
 using Elmetro.Di.Api.Model.Referral;
 using Elmetro.Di.Api.Model.Response;
 using Elmetro.Di.Api.Model.Validation;
-using Elmetro.Di.Api.Properties;
 using Elmetro.Di.Api.Util;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Extension;
 using Elmetro.Di.Api.Model.Common;
 using Elmetro.Di.Api.Model.Referral;
-using Elmetro.Di.Api.Model.Request;
 using Elmetro.Di.Api.Model.Response;
 using Elmetro.Di.Api.Model.Validation;
 using Elmetro.Di.Api.Util;

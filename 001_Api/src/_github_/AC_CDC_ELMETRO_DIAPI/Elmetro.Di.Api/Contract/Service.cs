@@ -1,6 +1,5 @@
 using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Model.Common;
-using Elmetro.Di.Api.Model.LogViewer;
 using Elmetro.Di.Api.Model.Referral;
 using Elmetro.Di.Api.Model.Response;
 using Elmetro.Di.Api.Model.Validation;

@@ -1,13 +1,9 @@
 using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Extension;
 using Elmetro.Di.Api.Model.Common;
-using Elmetro.Di.Api.Model.Encryption;
 using Elmetro.Di.Api.Model.File;
-using Elmetro.Di.Api.Model.particulars;
 using Elmetro.Di.Api.Model.Referral;
 using Elmetro.Di.Api.Model.Response;
-using Elmetro.Di.Api.Model.Token;
-using Elmetro.Di.Api.Model.UploadFile;
 using Elmetro.Di.Api.Model.Validation;
 using Elmetro.Di.Api.Util;
 using Elmetro.Token;

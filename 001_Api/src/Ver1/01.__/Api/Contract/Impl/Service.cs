@@ -11,7 +11,6 @@ using Elmetro.Di.Api.Extension;
 using Elmetro.Di.Api.Model.Referral;
 using Elmetro.Di.Api.Model.Response;
 using Elmetro.Di.Api.Model.Validation;
-using Elmetro.Di.Api.Validator;
 
 namespace Elmetro.Di.Api.Contract.Impl
 {

@@ -1,14 +1,9 @@
 using Elmetro.Di.Api.Constant;
 using Elmetro.Di.Api.Enum;
-using Elmetro.Di.Api.File;
-using Elmetro.Di.Api.File.FileHelperEngines;
 using Elmetro.Di.Api.Model.Common;
-using Elmetro.Di.Api.Model.HttpRequest;
-using Elmetro.Di.Api.Model.LogViewer;
 using Elmetro.Di.Api.Model.Response;
 using Elmetro.Di.Api.Util;
 using Elmetro.Token;
-using Elmetro.Token.Crypt;
 using Elmetro.Token.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -60,14 +55,13 @@ namespace Elmetro.Di.Api.Contract.Impl.AdscService
         {
             string tokenIssuerUrl = string.Empty;
 
-            if (ConfigurationManager.AppSettings["Server.Type"].Equals("Tst"))
-            {
-                tokenIssuerUrl = "http://10.1.2.62:9086/rm/rly/auth/";
-            }
-            else
-            {
-                tokenIssuerUrl = "https://auth-server.example:8443/rm/rly/auth/";
-            }
+            // 토큰 발급 주소: 다른 서비스처럼 설정의 Server.<Type> 주소와 Rest 경로에서
+            string serverType = ConfigurationManager.AppSettings["Server.Type"];
+            tokenIssuerUrl = string.Format("{0}://{1}:{2}/{3}/auth/",
+                "Y".Equals(ConfigurationManager.AppSettings["Server.Secure"], StringComparison.OrdinalIgnoreCase) ? "https" : "http",
+                ConfigurationManager.AppSettings[string.Format("Server.{0}.IPAddress", serverType)],
+                ConfigurationManager.AppSettings[string.Format("Server.{0}.Port", serverType)],
+                ConfigurationManager.AppSettings[serverType.Equals("Brk") ? "Server.Brk.Rest" : "Server.Rest"]);
 
             _tokenUtil = new TokenUtil(tokenIssuerUrl);
             _applicationId = ConfigurationManager.AppSettings["Server.ApplicationId"];

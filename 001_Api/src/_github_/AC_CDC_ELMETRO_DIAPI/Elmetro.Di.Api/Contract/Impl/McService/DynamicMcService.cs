@@ -1,12 +1,7 @@
 using Elmetro.Di.Api.Constant;
 using Elmetro.Di.Api.Enum;
-using Elmetro.Di.Api.File;
-using Elmetro.Di.Api.File.FileHelperEngines;
 using Elmetro.Di.Api.Model.Common;
 using Elmetro.Di.Api.Model.File;
-using Elmetro.Di.Api.Model.HttpRequest;
-using Elmetro.Di.Api.Model.LogViewer;
-using Elmetro.Di.Api.Model.Mc;
 using Elmetro.Di.Api.Model.Referral;
 using Elmetro.Di.Api.Model.Response;
 using Elmetro.Di.Api.Model.Validation;
