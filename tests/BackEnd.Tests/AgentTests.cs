@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.ServiceModel;
 using System.Windows.Forms;
 using Elmetro.Di.Agent.Control;
@@ -37,12 +38,34 @@ namespace BackEnd.Tests
             manager.StartUpService();
             try
             {
-                HRespSick sick = Channel<IService>("rm").HSrchSickList("11100001", "E11", null, null, null, null);
-                Assert.Contains(sick.HDiagnosis, s => s.Code == "E11");
+                // Mono's WCF leaves a TransactionScope on the thread that opens a channel: the calls get a thread of their own
+                string[] answers = null;
+                Exception error = null;
+                Thread thread = new Thread(() =>
+                {
+                    try
+                    {
+                        answers = new[]
+                        {
+                            string.Join(",", Channel<IService>("rm").HSrchSickList("11100001", "E11", null, null, null, null).HDiagnosis.Select(s => s.Code)),
+                            Channel<IChunaService>("rtsmgr").selectPatChunaCnt("P0001", "11100001", "2026", "4", null),
+                            Channel<Elmetro.Di.Api.Contract.IDocService>("emrmgr").efomNtfcList("0", "11100001", "03"),
+                            Channel<IDynamicService>("dymgr").requestData("11100001", "{\"elements\":{\"FNCT_NM\":\"selectLinkList\",\"BIZ_TXT\":\"전자서식\"}}"),
+                        };
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                });
+                thread.Start();
+                thread.Join();
 
-                Assert.Contains("\"CNT\"", Channel<IChunaService>("rtsmgr").selectPatChunaCnt("P0001", "11100001", "2026", "4", null));
-                Assert.Contains("2026120300000000003", Channel<IDocService>("emrmgr").efomNtfcList("0", "11100001", "03"));
-                Assert.Contains("RCV_NO", Channel<IDynamicService>("dymgr").requestSimpleData("{\"elements\":{\"FNCT_NM\":\"EF01010002\"}}"));
+                Assert.Null(error);
+                Assert.Equal("E11", answers[0]);
+                Assert.Contains("\"CNT\":0", answers[1]);
+                Assert.Contains("2026120300000000003", answers[2]);
+                Assert.Contains("EF01010002", answers[3]);
             }
             finally
             {
@@ -68,7 +91,7 @@ namespace BackEnd.Tests
             Exec("DROP TABLE IF EXISTS TBIEF101");
             Type trayType = typeof(MainForm).Assembly.GetType("Elmetro.Di.Agent.TrayIcon");
             using (IDisposable tray = (IDisposable)Activator.CreateInstance(trayType, new Common()))
-            using (Timer timer = new Timer { Interval = 200 })
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 // NoticeCheck shows the newest unread notice modally: confirm it as a user would
                 timer.Tick += (s, e) =>

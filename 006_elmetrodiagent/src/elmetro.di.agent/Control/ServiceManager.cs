@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
+using System.Threading;
 using Elmetro.Di.Api.Contract;
 using Elmetro.Di.Api.Contract.Impl;
 
@@ -24,14 +25,33 @@ namespace Elmetro.Di.Agent.Control
         }
 
         /// <summary>
-        /// 서비스 기동: 실패하면 예외가 호출자에게 전달된다
+        /// 서비스 기동: 실패하면 예외가 호출자에게 전달된다.
+        /// Mono 의 ServiceHost.Open 은 여는 스레드에 끝나지 않은 TransactionScope 를 남긴다 (그 스레드의 SQLite 연결이
+        /// 그 트랜잭션에 참여해 기록이 커밋되지 않음): 호스트는 별도 스레드에서 연다.
         /// </summary>
         public void StartUpService()
         {
-            Open(typeof(Service), typeof(IService), "rm");
-            Open(typeof(ChunaService), typeof(IChunaService), "rtsmgr");
-            Open(typeof(DocService), typeof(IDocService), "emrmgr");
-            Open(typeof(DynamicService), typeof(IDynamicService), "dymgr");
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    Open(typeof(Service), typeof(IService), "rm");
+                    Open(typeof(ChunaService), typeof(IChunaService), "rtsmgr");
+                    Open(typeof(DocService), typeof(Elmetro.Di.Api.Contract.IDocService), "emrmgr"); // 002 has a global IDocService
+                    Open(typeof(DynamicService), typeof(IDynamicService), "dymgr");
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.Start();
+            thread.Join();
+            if (error != null)
+            {
+                throw error;
+            }
         }
 
         /// <summary>
