@@ -68,7 +68,7 @@ namespace CentralServer
                 case "rv/hpin":
                     return Resp.Rest(new JToken[] { "H" + Hash(r.Text.Trim().Trim('"'), 11) });
                 case "rv/patient/insured":
-                    return Resp.Rest(new JToken[] { "Patient/" + Hash(r["ssn"] ?? "", 16) });
+                    return Patient(r["ssn"] ?? "");
                 case "rv/patientJno":
                     return Resp.Rest(new JToken[] { r.Text.Trim().Trim('"') });
                 case "referral/search":
@@ -78,7 +78,7 @@ namespace CentralServer
                         && (string)x["recpYkiho"] == r["ykiho"]), r));
                 case "referral/search/count/patient":
                     lock (_s.Lock) return Resp.Rest(new JToken[] { _s.Referrals.Count(x => (string)x["_patRef"] == "Patient/" + Hash(r["jno"] ?? "", 16)
-                        && ((string)x["regDt"]).StartsWith(r["wrtYms"] ?? "")).ToString() });
+                        && ((string)x["_reg"]).StartsWith(r["wrtYms"] ?? "")).ToString() });
                 case "referral/search/statistics":
                 case "referral/search/statisticsByMonth":
                 case "referral/search/statisticsByDay":
@@ -128,6 +128,29 @@ namespace CentralServer
         {
             if (ssn.Length != 13 || !ssn.All(char.IsDigit)) return Resp.RestError("Validate_Error", "invalid ssn");
             return Resp.Rest(new[] { new JObject { ["jnoTranKey"] = Hash(ssn, 20), ["gaibjaTypeNm"] = "12".Contains(ssn[6]) || "34".Contains(ssn[6]) ? "건강보험" : "의료급여", ["errorCode"] = "" } });
+        }
+
+        /// <summary>rv/patient/insured: the reference of the Patient (kept by the server) of a 13-digit SSN.</summary>
+        private Resp Patient(string ssn)
+        {
+            if (ssn.Length != 13 || !ssn.All(char.IsDigit)) return Resp.RestError("Validate_Error", "invalid ssn");
+            string key = "Patient/" + Hash(ssn, 16);
+            char sex = ssn[6];
+            string century = "1256".IndexOf(sex) >= 0 ? "19" : "3478".IndexOf(sex) >= 0 ? "20" : "18";
+            lock (_s.Lock)
+            {
+                if (!_s.Resources.ContainsKey(key))
+                    _s.Resources[key] = new JObject
+                    {
+                        ["resourceType"] = "Patient",
+                        ["id"] = key.Substring(8),
+                        ["meta"] = new JObject { ["versionId"] = "1" },
+                        ["identifier"] = new JArray(new JObject { ["use"] = "official", ["system"] = "urn:oid:1.2.410.100110.40.1.3.1.1", ["value"] = ssn }),
+                        ["gender"] = "1357".IndexOf(sex) >= 0 ? "male" : "female",
+                        ["birthDate"] = century + ssn.Substring(0, 2) + "-" + ssn.Substring(2, 2) + "-" + ssn.Substring(4, 2)
+                    };
+            }
+            return Resp.Rest(new JToken[] { key });
         }
 
         public static string Hash(string text, int length)
@@ -216,12 +239,12 @@ namespace CentralServer
             Func<string, JToken> spec = sys => codings.FirstOrDefault(c => (string)c["system"] == sys);
             bool sendback = ((string)rr["identifier"]?[0]?["system"] ?? "").EndsWith("sendback");
             string status = (string)rr["status"];
-            string now = DateTime.Now.ToString("yyyyMMddHHmmss");
+            string now = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
 
             JObject row = _s.Referrals.FirstOrDefault(x => (string)x["resrId"] == (string)rr["id"]);
             if (row == null)
             {
-                row = new JObject { ["reqSdbkRlyNo"] = DateTime.Now.ToString("yyyyMMdd") + _s.Next().ToString("D11"), ["regDt"] = now, ["rsTxt"] = "", ["rpyTxt"] = "" };
+                row = new JObject { ["reqSdbkRlyNo"] = DateTime.Now.ToString("yyyyMMdd") + _s.Next().ToString("D11"), ["regDt"] = now, ["_reg"] = DateTime.Now.ToString("yyyyMMddHHmmss"), ["rsTxt"] = "", ["rpyTxt"] = "" };
                 _s.Referrals.Add(row);
             }
             row["reqSdbkNo"] = (string)rr["identifier"]?[0]?["value"];
@@ -248,6 +271,17 @@ namespace CentralServer
             row["apndEformYn"] = "N";
             row["_patRef"] = (string)rr["subject"]?["reference"];
             row["_doc"] = new JArray(bundle.Select(x => x["resourceType"] + "/" + x["id"]));
+            JObject patient = find((string)row["_patRef"]);
+            if (patient != null)
+            {
+                // the patient's name and contact, as the referral gives them
+                string name = (string)row["patNm"] ?? "";
+                if (name.Length > 0) patient["name"] = new JArray(new JObject { ["text"] = name, ["family"] = name.Substring(0, 1), ["given"] = new JArray(name.Substring(1)) });
+                if (!string.IsNullOrEmpty((string)row["patTelno"])) patient["telecom"] = new JArray(new JObject { ["system"] = "phone", ["value"] = row["patTelno"] });
+                row["patSex"] = (string)patient["gender"] == "male" ? "M" : "F";
+                row["patBth"] = ((string)patient["birthDate"]).Replace("-", "");
+                if (!bundle.Contains(patient)) ((JArray)row["_doc"]).Add(row["_patRef"]);
+            }
         }
 
         /// <summary>GET referral/search/document/{id}: the stored Bundle of a referral (by FHIR id or relay number).</summary>
@@ -277,10 +311,10 @@ namespace CentralServer
                 if (!string.IsNullOrEmpty(ykiho))
                     rows = rows.Where(x => side == "2" ? (string)x["recpYkiho"] == ykiho : side == "1" ? (string)x["sndYkiho"] == ykiho : (string)x["sndYkiho"] == ykiho || (string)x["recpYkiho"] == ykiho);
                 string from = r["fromDate"], to = r["toDate"];
-                rows = rows.Where(x => (string.IsNullOrEmpty(from) || string.CompareOrdinal(((string)x["regDt"]).Substring(0, 8), from) >= 0)
-                    && (string.IsNullOrEmpty(to) || string.CompareOrdinal(((string)x["regDt"]).Substring(0, 8), to) <= 0));
+                rows = rows.Where(x => (string.IsNullOrEmpty(from) || string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), from) >= 0)
+                    && (string.IsNullOrEmpty(to) || string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), to) <= 0));
                 rows = Store.Filter(rows, r, "ykiho", "sndYkiho", "recpYkiho", "sndRecpTpCd", "sndRcvTpCd", "fromDate", "toDate", "sortStdCd");
-                return Resp.Rest(Store.Page(rows.OrderByDescending(x => (string)x["regDt"]).ThenByDescending(x => (string)x["reqSdbkRlyNo"]), r));
+                return Resp.Rest(Store.Page(rows.OrderByDescending(x => (string)x["_reg"]).ThenByDescending(x => (string)x["reqSdbkRlyNo"]), r));
             }
         }
 
@@ -295,18 +329,18 @@ namespace CentralServer
                 int len = op.EndsWith("ByDay") ? 8 : op.EndsWith("ByMonth") ? 6 : 0;
                 var rows = _s.Referrals.Where(x => ((string)x["sndYkiho"] == ykiho || (string)x["recpYkiho"] == ykiho)
                     && (string.IsNullOrEmpty(state) || (string)x["reqSdbkStatCd"] == state)
-                    && string.CompareOrdinal(((string)x["regDt"]).Substring(0, from.Length), from) >= 0
-                    && string.CompareOrdinal(((string)x["regDt"]).Substring(0, to.Length), to) <= 0);
-                var groups = rows.GroupBy(x => len == 0 ? "" : ((string)x["regDt"]).Substring(0, len)).OrderBy(g => g.Key);
+                    && string.CompareOrdinal(((string)x["_reg"]).Substring(0, from.Length), from) >= 0
+                    && string.CompareOrdinal(((string)x["_reg"]).Substring(0, to.Length), to) <= 0);
+                var groups = rows.GroupBy(x => len == 0 ? "" : ((string)x["_reg"]).Substring(0, len)).OrderBy(g => g.Key);
                 List<JObject> result = groups.Select(g => new JObject
                 {
                     ["ykiho"] = ykiho,
                     ["stcDt"] = g.Key,
                     ["totCnt"] = g.Count(),
-                    ["reqSndCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "1" && (string)x["sndYkiho"] == ykiho),
-                    ["reqRcvCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "1" && (string)x["recpYkiho"] == ykiho),
-                    ["sdbkSndCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "2" && (string)x["sndYkiho"] == ykiho),
-                    ["sdbkRcvCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "2" && (string)x["recpYkiho"] == ykiho)
+                    ["sndReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "1" && (string)x["sndYkiho"] == ykiho),
+                    ["recpReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "1" && (string)x["recpYkiho"] == ykiho),
+                    ["sndSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "2" && (string)x["sndYkiho"] == ykiho),
+                    ["recpSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "2" && (string)x["recpYkiho"] == ykiho)
                 }).ToList();
                 return Resp.Rest(op.EndsWith("ByMonth") ? Store.Page(result, r) : result);
             }
@@ -321,8 +355,8 @@ namespace CentralServer
             {
                 var rows = _s.Referrals.Where(x => (string)x["clbtDiagTpCd"] == kind
                     && (dir == "1" ? (string)x["sndYkiho"] == ykiho : (string)x["recpYkiho"] == ykiho)
-                    && string.CompareOrdinal(((string)x["regDt"]).Substring(0, 8), r["fromDate"] ?? "") >= 0
-                    && string.CompareOrdinal(((string)x["regDt"]).Substring(0, 8), r["toDate"] ?? "99999999") <= 0);
+                    && string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), r["fromDate"] ?? "") >= 0
+                    && string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), r["toDate"] ?? "99999999") <= 0);
                 return Resp.Rest(rows.GroupBy(x => dir == "1" ? (string)x["recpYkiho"] + "\t" + (string)x["recpYadmNm"] : (string)x["sndYkiho"] + "\t" + (string)x["sndYadmNm"])
                     .OrderByDescending(g => g.Count()).Select((g, i) => new JObject { ["cnt"] = g.Count(), ["ykiho"] = g.Key.Split('\t')[0], ["yadmNm"] = g.Key.Split('\t')[1], ["rnum"] = i + 1 }));
             }
@@ -346,7 +380,7 @@ namespace CentralServer
                 }
                 else if (op.EndsWith("comment")) row["rsTxt"] = r["rsTxt"];
                 else row["rpyTxt"] = r["rsTxt"];
-                row["chgDt"] = DateTime.Now.ToString("yyyyMMddHHmmss");
+                row["chgDt"] = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
                 return Resp.Rest(new[] { echo });
             }
         }
