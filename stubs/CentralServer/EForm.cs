@@ -260,7 +260,7 @@ namespace CentralServer
                         _s.Files.Add(f);
                     }
                     JObject info = new JObject();
-                    foreach (var p in r.P) info[p.Key] = p.Value;
+                    foreach (var p in r.P.Where(p => p.Key != "referralType" && p.Key != "fileType")) info[p.Key] = p.Value; // enums stay the client's
                     info["fileNo"] = f.FileNo;
                     info["apndDataNo"] = f.ApndDataNo;
                     info["apndFileNm"] = info["fileName"] = f.Name;

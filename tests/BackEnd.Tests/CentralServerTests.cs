@@ -1,6 +1,8 @@
+using System.IO;
 using System.Linq;
 using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Model.Common;
+using Elmetro.Di.Api.Model.File;
 using Elmetro.Di.Api.Model.HElement;
 using Elmetro.Di.Api.Model.Referral;
 using Elmetro.Di.Api.Util;
@@ -44,6 +46,26 @@ namespace BackEnd.Tests
 
             Assert.Equal(HResultEnum.SUCCESS, found.Result);
             Assert.Equal(new[] { "M17", "M51" }, found.Data.Select(s => s.Code).ToArray());
+        }
+
+        [Fact]
+        public void UploadedFileDownloadsAgainByItsServerPath()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "CentralServerTests");
+            Directory.CreateDirectory(dir);
+            string local = Path.Combine(dir, "소견서.txt"), back = Path.Combine(dir, "back.txt");
+            File.WriteAllText(local, "소견서 내용");
+            FileUpDownloader uploader = new FileUpDownloader { Url = CentralServerFixture.BaseUrl + "rm/file/upload" };
+
+            Response<HFileInfo> up = uploader.Upload<Response<HFileInfo>>(new HFileInfo
+            {
+                ReferralType = HReqSdbkTpEnum.Request, FileType = HFileTpEnum.MedicalRecordFile, FileName = "소견서.txt", FilePath = local,
+                RequestSendBackNumber = "1110000120261210001", OrganizationNumber = "11100001", Size = new FileInfo(local).Length.ToString()
+            });
+            Assert.Equal(HResultEnum.SUCCESS, up.Result);
+            new FileUpDownloader { Url = CentralServerFixture.BaseUrl + "rm/file/download" }.Download(up.Data[0].FilePath, back);
+
+            Assert.Equal("소견서 내용", File.ReadAllText(back));
         }
 
         [Fact]
