@@ -986,7 +986,7 @@ namespace Elmetro.Di.Agent
         private void StartInstallShield()
         {
             Thread.Sleep(200);
-            Process.Start(currentPath + "\\ElmetroAgentUpdate.exe");
+            Process.Start(Path.Combine(currentPath, "ElmetroAgentUpdate.exe"));
         }
 
         private void KillApplication()

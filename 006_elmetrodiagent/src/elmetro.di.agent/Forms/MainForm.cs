@@ -62,7 +62,7 @@ namespace Elmetro.Di.Agent.Forms
             return new DataGridView
             {
                 Name = name, Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells,
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill,
             };
         }
 
