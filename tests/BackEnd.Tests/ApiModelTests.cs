@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Elmetro.Di.Api.Enum;
 using Elmetro.Di.Api.Model.HElement;
 using Elmetro.Di.Api.Model.Referral;
@@ -24,7 +26,7 @@ namespace BackEnd.Tests
             return new HReq
             {
                 YadmId = "12345678",
-                ReqSdbkNo = "1234567820240101001",
+                ReqSdbkNo = "1234567824010100001",
                 ReqSdbkStat = HReqSdbkStatEnum.Active,
                 Ptnt = new HPtnt
                 {
@@ -69,7 +71,7 @@ namespace BackEnd.Tests
             parsed.Entry.Add(new Bundle.EntryComponent { Resource = stored.Patient });
             HReq back = new HReq(parsed, HReqSdbkStatEnum.Active, "12345678");
 
-            Assert.Equal("1234567820240101001", back.ReqSdbkNo);
+            Assert.Equal("1234567824010100001", back.ReqSdbkNo);
             Assert.Equal("8001011234567", back.Ptnt.Ssn);
             Assert.Equal("홍길동", back.Ptnt.Name.Family + back.Ptnt.Name.Given);
             Assert.Equal("12345678", back.SndYadm.Code);
@@ -92,10 +94,22 @@ namespace BackEnd.Tests
         [Fact]
         public void DuplicateCountValidationRejectsSsnWithImpossibleDate()
         {
-            List<ValidationResult> results = ValidateUtil.HCntDupByDateAndSSNValidation("12345678", DateTime.Today, "8013401234567");
+            // 주민번호 앞 6자리(yy-MM-dd)를 날짜로 읽는 규칙: 한국어 Windows 의 문화권에서 읽힌다
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("ko-KR");
+            try
+            {
+                Assert.Empty(ValidateUtil.HCntDupByDateAndSSNValidation("12345678", DateTime.Today, "8001011234567"));
 
-            ValidationResult result = Assert.Single(results);
-            Assert.Equal(HValidationTypeEnum.Type, result.ValidationType);
+                List<ValidationResult> results = ValidateUtil.HCntDupByDateAndSSNValidation("12345678", DateTime.Today, "8013401234567");
+
+                ValidationResult result = Assert.Single(results);
+                Assert.Equal(HValidationTypeEnum.Type, result.ValidationType);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
