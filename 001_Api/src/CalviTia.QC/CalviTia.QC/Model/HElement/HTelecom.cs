@@ -23,6 +23,8 @@ namespace Elmetro.Di.Api.Model.HElement
             set { contactPoint = value; }
         }
 
+        public HTelecom() { }
+
         public HTelecom(Hl7.Fhir.Model.ContactPoint contactPoint)
         {
             if (contactPoint.System.HasValue)

@@ -113,6 +113,8 @@ namespace Elmetro.Di.Api.Model.Referral
             set { extension = value; }
         }
 
+        public HApndFile() { }
+
         public HApndFile(Basic basic)
         {
             HFileTpEnum type = HFileTpEnum.None;

@@ -20,9 +20,9 @@ namespace Elmetro.Di.Api.Model.Referral
         [DataMember, JsonProperty(PropertyName = "sidoCd")]
         public HSdbkYadmSidoInfo[] SdbkYadmSidoInfos { get => sdbkYadmSidoInfos; set => sdbkYadmSidoInfos = value; }
 		[DataMember, JsonProperty(PropertyName = "dgsbjtCd")]
-		internal HSdbkYadmDeptInfo[] SdbkYadmDeptInfos { get => sdbkYadmDeptInfos; set => sdbkYadmDeptInfos = value; }
+		public HSdbkYadmDeptInfo[] SdbkYadmDeptInfos { get => sdbkYadmDeptInfos; set => sdbkYadmDeptInfos = value; }
 		[DataMember, JsonProperty(PropertyName = "oftDivCd")]
-		internal HSdbkYadmDivInfo[] SdbkYadmDivInfos { get => sdbkYadmDivInfos; set => sdbkYadmDivInfos = value; }
+		public HSdbkYadmDivInfo[] SdbkYadmDivInfos { get => sdbkYadmDivInfos; set => sdbkYadmDivInfos = value; }
 	}
 
 	[Guid("D1BDF90D-EF47-4E8A-A2AE-9837F191024A")]
