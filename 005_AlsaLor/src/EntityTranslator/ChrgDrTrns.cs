@@ -2,6 +2,7 @@ using System;
 using Elmetro.Di.Api.Model.Referral;
 using HChrgDr = Elmetro.Di.Api.Model.Referral.HChrgDr;
 using ChrgDr = AlsaLor.Model.ChrgDr;
+using Com = AlsaLor;
 using System.Runtime.InteropServices;
 
 namespace AlsaLor.EntityTranslator

@@ -3,7 +3,7 @@
 [System.Runtime.InteropServices.ComVisible(false)]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-public class ServiceClient : System.ServiceModel.ClientBase<IService>, IService {
+public class ServiceClient : System.ServiceModel.ClientBase<Elmetro.Di.Api.Contract.IService> {
     
     public ServiceClient() {
     }
@@ -52,8 +52,8 @@ public class ServiceClient : System.ServiceModel.ClientBase<IService>, IService 
         return base.Channel.HSrchSdbkYadmAddrDtlList(yadmId, cityNm);
     }
 
-    public Elmetro.Di.Api.Model.Response.HRespSdbkYadm HSrchSdbkYadmList(string yadmId, string rcvYadmId, string rcvYadmNm, string sidoCd, string sgguCd, string emdongNm, string emdongTp, string[] dgsbjtCd, string[] oftDivCd, bool clbtYn, string curPage) {
-        return base.Channel.HSrchSdbkYadmList(yadmId, rcvYadmId, rcvYadmNm, sidoCd, sgguCd, emdongNm, emdongTp, dgsbjtCd, oftDivCd, clbtYn, curPage);
+    public Elmetro.Di.Api.Model.Response.HRespSdbkYadm HSrchSdbkYadmList(string yadmId, string rcvYadmId, string rcvYadmNm, string sidoCd, string sgguCd, string emdongNm, string emdongTp, string[] dgsbjtCd, string[] oftDivCd, Elmetro.Di.Api.Enum.HInsuredTpEnum insuredTp, bool clbtYn, string curPage) {
+        return base.Channel.HSrchSdbkYadmList(yadmId, rcvYadmId, rcvYadmNm, sidoCd, sgguCd, emdongNm, emdongTp, dgsbjtCd, oftDivCd, insuredTp, clbtYn, curPage);
     }
 
     public Elmetro.Di.Api.Model.Response.HRespSick HSrchSickList(string yadmId, string sickSym, string fromCode, string toCode, string korNm, string engNm) {
@@ -68,8 +68,8 @@ public class ServiceClient : System.ServiceModel.ClientBase<IService>, IService 
         return base.Channel.HSrchReqSdbkRcvList(yadmId, yadmNm, sndYadmId, sndYadmNm, sndRcvTpCd, ptntNm, ptntBth, lcsNo, staDd, endDd, reqSdbkStat, reqSdbkTp, creationPath, reqSdbkNo, sortStd, curPageNo);
     }
 
-    public Elmetro.Di.Api.Model.Response.HRespReqSdbkRcvs HSrchReqSdbkRcvListBySSN(string yadmNm, string ssn) {
-        return base.Channel.HSrchReqSdbkRcvListBySSN(yadmNm, ssn);
+    public Elmetro.Di.Api.Model.Response.HRespReqSdbkRcvs HSrchReqSdbkRcvListBySSN(string yadmNm, string ssn, string curPageNo) {
+        return base.Channel.HSrchReqSdbkRcvListBySSN(yadmNm, ssn, curPageNo);
     }
 
     public Elmetro.Di.Api.Model.Response.HRespReqSdbkSnd HSrchReqSdbkSndById(string yadmId, string reqSdbkRlyNo) {
@@ -80,8 +80,8 @@ public class ServiceClient : System.ServiceModel.ClientBase<IService>, IService 
         return base.Channel.HSrchReqSdbkRcvById(yadmId, reqSdbkRlyNo);
     }
 
-    public Elmetro.Di.Api.Model.Response.HResp HUpdReqSdbkStat(string yadmId, Elmetro.Di.Api.Enum.HReqSdbkStatEnum reqSdbkStat, string rmk, string reqSdbkRlyNo, string ssn, Elmetro.Di.Api.Enum.HSndRcvTpEnum sndRcvTp) {
-        return base.Channel.HUpdReqSdbkStat(yadmId, reqSdbkStat, rmk, reqSdbkRlyNo, ssn, sndRcvTp);
+    public Elmetro.Di.Api.Model.Response.HResp HUpdReqSdbkStat(string yadmId, Elmetro.Di.Api.Enum.HReqSdbkStatEnum reqSdbkStat, string rmk, string reqSdbkRlyNo, string ssn, Elmetro.Di.Api.Enum.HSndRcvTpEnum sndRcvTp, string rcvName) {
+        return base.Channel.HUpdReqSdbkStat(yadmId, reqSdbkStat, rmk, reqSdbkRlyNo, ssn, sndRcvTp, rcvName);
     }
 
     public Elmetro.Di.Api.Model.Response.HResp HUpdReqSdbkRmk(string yadmId, string reqSdbkRlyNo, string rmk, Elmetro.Di.Api.Enum.HSndRcvTpEnum sndRcvTp, Elmetro.Di.Api.Enum.HReqSdbkStatEnum reqSdbkStat) {
@@ -96,8 +96,8 @@ public class ServiceClient : System.ServiceModel.ClientBase<IService>, IService 
         return base.Channel.HSrchDeptList(yadmId, detailYN);
     }
 
-    public Elmetro.Di.Api.Model.Response.HRespYadmStc HSrchYadmStc(string yadmId, System.DateTime staDd, System.DateTime endDd) {
-        return base.Channel.HSrchYadmStc(yadmId, staDd, endDd);
+    public Elmetro.Di.Api.Model.Response.HRespYadmStc HSrchYadmStc(string yadmId, System.DateTime staDd, System.DateTime endDd, Elmetro.Di.Api.Enum.HReqSdbkStatEnum reqSdbkStat) {
+        return base.Channel.HSrchYadmStc(yadmId, staDd, endDd, reqSdbkStat);
     }
 
     public Elmetro.Di.Api.Model.Response.HRespRankYadm HSrchRankYadm(string yadmId, string reqSend, string recpSnd, System.DateTime staDd, System.DateTime endDd) {

@@ -6,6 +6,7 @@ using AlsaLor.Enum;
 using AlsaLor.Extension;
 using AlsaLor.EntityTranslator;
 using AlsaLor.Model;
+using Api = Elmetro.Di.Api;
 
 namespace AlsaLor.Service.Library
 {   
@@ -273,7 +274,7 @@ namespace AlsaLor.Service.Library
                         dgsbjtCds = dgsbjtCdList.ToArray();
                         spcDivCds = spcDivCdList.ToArray();
                     }
-                    return RespSrchYadmListTrns.ConvertToCom(client.HSrchSdbkYadmList(pYadmId, reqYn, yadmNm, sidoCd, sgguCd, emdongNm, emdongTp, dgsbjtCds, spcDivCds, clbtYn, curPageNo));
+                    return RespSrchYadmListTrns.ConvertToCom(client.HSrchSdbkYadmList(pYadmId, reqYn, yadmNm, sidoCd, sgguCd, emdongNm, emdongTp, dgsbjtCds, spcDivCds, HInsuredTpEnum.None, clbtYn, curPageNo));
                 }
                 catch (Exception ex)
                 {
@@ -397,7 +398,7 @@ namespace AlsaLor.Service.Library
             {
                 try
                 {
-                    return RespReqSdbkRcvsTrns.ConvertToCom(client.HSrchReqSdbkRcvListBySSN(pYadmId, pSsn));
+                    return RespReqSdbkRcvsTrns.ConvertToCom(client.HSrchReqSdbkRcvListBySSN(pYadmId, pSsn, "1"));
                 }
                 catch (Exception ex)
                 {
@@ -493,7 +494,7 @@ namespace AlsaLor.Service.Library
                 {
                     HReqSdbkStatEnum hReqSdbkStat = EnumExtension.Convert(pReqSdbkStat);
                     HSndRcvTpEnum hSndRcvTp = EnumExtension.Convert(pSndRcvTp);
-                    return RespTrns.ConvertToCom(client.HUpdReqSdbkStat(pYadmId, hReqSdbkStat, "", pReqSdbkRlyNo, pSsn, hSndRcvTp));
+                    return RespTrns.ConvertToCom(client.HUpdReqSdbkStat(pYadmId, hReqSdbkStat, "", pReqSdbkRlyNo, pSsn, hSndRcvTp, ""));
                 }
                 catch (Exception ex)
                 {
@@ -646,7 +647,7 @@ namespace AlsaLor.Service.Library
             {
                 try
                 {
-                    return RespYadmStcTrns.ConvertToCom(client.HSrchYadmStc(pYadmId, pStaDd, pEndDd));
+                    return RespYadmStcTrns.ConvertToCom(client.HSrchYadmStc(pYadmId, pStaDd, pEndDd, HReqSdbkStatEnum.All));
                 }
                 catch (Exception ex)
                 {

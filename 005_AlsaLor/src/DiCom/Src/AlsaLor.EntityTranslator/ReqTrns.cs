@@ -3,6 +3,8 @@ using System.Linq;
 using AlsaLor.Model;
 using System.Runtime.InteropServices;
 using Elmetro.Di.Api.Model.Referral;
+using Api = Elmetro.Di.Api;
+using Com = AlsaLor;
 
 namespace AlsaLor.EntityTranslator
 {

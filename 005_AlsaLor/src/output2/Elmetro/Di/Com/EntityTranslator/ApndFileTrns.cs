@@ -2,6 +2,7 @@ using System;
 
 using Elmetro.Di.Api.Model.Referral;
 using AlsaLor.Model;
+using Api = Elmetro.Di.Api;
 
 namespace AlsaLor.EntityTranslator
 {
