@@ -108,7 +108,7 @@ namespace CentralServer
             JObject q = r.Json as JObject ?? new JObject();
             string[] depts = q["dgsbjtCd"] is JArray ? q["dgsbjtCd"].Select(x => (string)x).ToArray() : new string[0];
             string[] divs = q["oftDivCd"] is JArray ? q["oftDivCd"].Select(x => (string)x).ToArray() : new string[0];
-            return Store.Filter(_s.Table("yadm"), r, "ykiho", "reqYkiho", "insuredTp", "clbtYn", "emdongTp").Where(y =>
+            return Store.Filter(_s.Table("yadm"), r, "reqYkiho", "insuredTp", "clbtYn", "emdongTp").Where(y =>
                 (string)y["ykiho"] != r["reqYkiho"]
                 && (depts.Length == 0 || depts.Any(d => ((string)y["dgsbjtCd"]).Split(',').Contains(d)))
                 && (divs.Length == 0 || divs.Contains((string)y["oftDivCd"])));
@@ -306,14 +306,14 @@ namespace CentralServer
             {
                 IEnumerable<JObject> rows = _s.Referrals;
                 if (!string.IsNullOrEmpty(r["resrId"])) return Resp.Rest(rows.Where(x => (string)x["resrId"] == r["resrId"]).Select(Store.Public));
-                string side = r.Get("sndRecpTpCd", "sndRcvTpCd");
-                string ykiho = r.Get("ykiho", side == "2" ? "recpYkiho" : "sndYkiho");
+                // GET by id: ykiho is the sender (sndRecpTpCd 1) or the recipient (2); POST: sndYkiho / recpYkiho
+                string side = r["sndRecpTpCd"], ykiho = r["ykiho"];
                 if (!string.IsNullOrEmpty(ykiho))
                     rows = rows.Where(x => side == "2" ? (string)x["recpYkiho"] == ykiho : side == "1" ? (string)x["sndYkiho"] == ykiho : (string)x["sndYkiho"] == ykiho || (string)x["recpYkiho"] == ykiho);
                 string from = r["fromDate"], to = r["toDate"];
                 rows = rows.Where(x => (string.IsNullOrEmpty(from) || string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), from) >= 0)
                     && (string.IsNullOrEmpty(to) || string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), to) <= 0));
-                rows = Store.Filter(rows, r, "ykiho", "sndYkiho", "recpYkiho", "sndRecpTpCd", "sndRcvTpCd", "fromDate", "toDate", "sortStdCd");
+                rows = Store.Filter(rows, r, "ykiho", "sndRecpTpCd", "fromDate", "toDate", "sortStdCd");
                 return Resp.Rest(Store.Page(rows.OrderByDescending(x => (string)x["_reg"]).ThenByDescending(x => (string)x["reqSdbkRlyNo"]), r));
             }
         }
