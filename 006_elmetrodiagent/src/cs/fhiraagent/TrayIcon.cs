@@ -1169,10 +1169,7 @@ namespace Elmetro.Di.Agent
                 //파일 삭제 후 다시만들기
                 System.IO.File.Delete("ElmetroAgentUpdate.exe");
 
-                client.DownloadFileAsync(new Uri(downloadURL), savedFilePath);
-                while (client.IsBusy)
-                {
-                }
+                client.DownloadFile(new Uri(downloadURL), savedFilePath);
 
                 var message = messageUtil.SetMessage("msg.agentupdate.completed", apnd_file_nm, compo_ver);
                 log.Info(message);

@@ -27,7 +27,7 @@ namespace Elmetro.Di.Agent.Control
         /// <summary>
         /// 서비스 기동: 실패하면 예외가 호출자에게 전달된다.
         /// Mono 의 ServiceHost.Open 은 여는 스레드에 끝나지 않은 TransactionScope 를 남긴다 (그 스레드의 SQLite 연결이
-        /// 그 트랜잭션에 참여해 기록이 커밋되지 않음): 호스트는 별도 스레드에서 연다.
+        /// 그 트랜잭션에 참여해 기록이 커밋되지 않음): 호스트는 별도 스레드에서, 서비스(싱글톤)는 모두 첫 Open 전에 만든다.
         /// </summary>
         public void StartUpService()
         {
@@ -36,10 +36,11 @@ namespace Elmetro.Di.Agent.Control
             {
                 try
                 {
-                    Open(typeof(Service), typeof(IService), "rm");
-                    Open(typeof(ChunaService), typeof(IChunaService), "rtsmgr");
-                    Open(typeof(DocService), typeof(Elmetro.Di.Api.Contract.IDocService), "emrmgr"); // 002 has a global IDocService
-                    Open(typeof(DynamicService), typeof(IDynamicService), "dymgr");
+                    object[] services = { new Service(), new ChunaService(), new DocService(), new DynamicService() };
+                    Open(services[0], typeof(IService), "rm");
+                    Open(services[1], typeof(IChunaService), "rtsmgr");
+                    Open(services[2], typeof(Elmetro.Di.Api.Contract.IDocService), "emrmgr"); // 002 has a global IDocService
+                    Open(services[3], typeof(IDynamicService), "dymgr");
                 }
                 catch (Exception ex)
                 {
@@ -73,9 +74,9 @@ namespace Elmetro.Di.Agent.Control
             hosts.Clear();
         }
 
-        private void Open(Type serviceType, Type contractType, string path)
+        private void Open(object service, Type contractType, string path)
         {
-            ServiceHost host = new ServiceHost(serviceType, new Uri(BaseUrl + path));
+            ServiceHost host = new ServiceHost(service, new Uri(BaseUrl + path));
             host.AddServiceEndpoint(contractType, CreateBinding(), "");
             hosts.Add(host);
             host.Open();

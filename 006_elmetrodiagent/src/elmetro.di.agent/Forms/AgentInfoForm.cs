@@ -28,10 +28,11 @@ namespace Elmetro.Di.Agent.Forms
             ListView lvInfo = new ListView { Name = "lvInfo", Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
             lvInfo.Columns.Add("항목", 120);
             lvInfo.Columns.Add("값", 180);
-            lvInfo.Items.Add(new ListViewItem(new[] { "서버", ConfigurationManager.AppSettings["Server.Type"] }));
+            Configuration config = OpenConfig();
+            lvInfo.Items.Add(new ListViewItem(new[] { "서버", Setting(config, "Server.Type") }));
             for (int i = 0; i < Items.GetLength(0); i++)
             {
-                lvInfo.Items.Add(new ListViewItem(new[] { Items[i, 1], ConfigurationManager.AppSettings[Items[i, 0]] }));
+                lvInfo.Items.Add(new ListViewItem(new[] { Items[i, 1], Setting(config, Items[i, 0]) }));
             }
             Button btnClose = new Button { Name = "btnClose", Text = "닫기", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
             this.Controls.Add(lvInfo);

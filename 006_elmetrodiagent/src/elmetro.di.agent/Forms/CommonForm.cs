@@ -1,3 +1,5 @@
+using System;
+using System.Configuration;
 using System.Windows.Forms;
 using Elmetro.Di.Agent.Control;
 
@@ -23,5 +25,21 @@ namespace Elmetro.Di.Agent.Forms
         public Common SYS { get; set; }
 
         public bool IsOpened { get; set; }
+
+        /// <summary>
+        /// 설정 파일(belrinex.exe.config)을 새로 읽는다: 실행 중에 기록한 값(버전, 환경설정)까지 보인다
+        /// (Mono 의 ConfigurationManager.RefreshSection 은 appSettings 를 다시 읽지 않는다)
+        /// </summary>
+        protected static Configuration OpenConfig()
+        {
+            return ConfigurationManager.OpenMappedExeConfiguration(
+                new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile }, ConfigurationUserLevel.None);
+        }
+
+        protected static string Setting(Configuration config, string key)
+        {
+            KeyValueConfigurationElement element = config.AppSettings.Settings[key];
+            return element == null ? null : element.Value;
+        }
     }
 }

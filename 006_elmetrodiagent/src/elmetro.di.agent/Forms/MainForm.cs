@@ -84,9 +84,10 @@ namespace Elmetro.Di.Agent.Forms
                     DataTable settings = new DataTable();
                     settings.Columns.Add("Key").ReadOnly = true;
                     settings.Columns.Add("Value");
+                    Configuration config = OpenConfig();
                     foreach (string key in SettingKeys)
                     {
-                        settings.Rows.Add(key, ConfigurationManager.AppSettings[key]);
+                        settings.Rows.Add(key, Setting(config, key));
                     }
                     dgvSetting.DataSource = settings;
                     break;
@@ -130,7 +131,7 @@ namespace Elmetro.Di.Agent.Forms
         private void btnSave_Click(object sender, EventArgs e)
         {
             dgvSetting.EndEdit();
-            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            Configuration config = OpenConfig();
             foreach (DataRow row in ((DataTable)dgvSetting.DataSource).Rows)
             {
                 string key = row["Key"].ToString();
@@ -146,7 +147,7 @@ namespace Elmetro.Di.Agent.Forms
             }
             config.Save(ConfigurationSaveMode.Modified);
             ConfigurationManager.RefreshSection("appSettings");
-            MessageBox.Show(this, "저장하였습니다. 일부 설정은 재시작 후 적용됩니다.", this.Text);
+            MessageBox.Show(this, "저장하였습니다. 설정은 재시작 후 적용됩니다.", this.Text);
         }
     }
 }
