@@ -39,7 +39,10 @@ namespace CentralServer
             switch (op)
             {
                 case "referral/test": return Resp.Text("test", 200, "text/plain; charset=utf-8");
-                case "rv/validDate": return Resp.Text(DateTime.Now.AddYears(-1).ToString("yyyyMMdd"), 200, "text/plain; charset=utf-8");
+                case "rv/validDate": // the earliest date a referral may carry: three working days back
+                    DateTime day = DateTime.Now.Date;
+                    for (int n = 0; n < 3; ) { day = day.AddDays(-1); if (day.DayOfWeek != DayOfWeek.Saturday && day.DayOfWeek != DayOfWeek.Sunday) n++; }
+                    return Resp.Text(day.ToString("yyyyMMdd"), 200, "text/plain; charset=utf-8");
                 case "rv/searchReqYadmPaging":
                     return Resp.Rest(Store.Page(Institutions(r, "yadm", r.Get("inqYkiho"), r.Get("inqYadmNm", "yadmNm")), r));
                 case "rv/searchInsuredOrgPaging":
@@ -250,7 +253,7 @@ namespace CentralServer
             row["reqSdbkNo"] = (string)rr["identifier"]?[0]?["value"];
             row["resrId"] = (string)rr["id"];
             row["resrVerNo"] = (string)rr["meta"]["versionId"];
-            row["clbtDiagTpCd"] = sendback ? "2" : "1";
+            row["clbtDiagTpCd"] = sendback ? "02" : "01";
             row["reqSdbkStatCd"] = status == "draft" ? "9" : status == "completed" ? "2" : status == "suspended" ? "3" : status == "cancelled" ? "4" : "1";
             row["chgDt"] = now;
             row["smitTpCd"] = "";
@@ -305,7 +308,8 @@ namespace CentralServer
             lock (_s.Lock)
             {
                 IEnumerable<JObject> rows = _s.Referrals;
-                if (!string.IsNullOrEmpty(r["resrId"])) return Resp.Rest(rows.Where(x => (string)x["resrId"] == r["resrId"]).Select(Store.Public));
+                // resrId: the FHIR id of the ReferralRequest (callers also hand the relay number under this name)
+                if (!string.IsNullOrEmpty(r["resrId"])) return Resp.Rest(rows.Where(x => (string)x["resrId"] == r["resrId"] || (string)x["reqSdbkRlyNo"] == r["resrId"]).Select(Store.Public));
                 // GET by id: ykiho is the sender (sndRecpTpCd 1) or the recipient (2); POST: sndYkiho / recpYkiho
                 string side = r["sndRecpTpCd"], ykiho = r["ykiho"];
                 if (!string.IsNullOrEmpty(ykiho))
@@ -337,10 +341,10 @@ namespace CentralServer
                     ["ykiho"] = ykiho,
                     ["stcDt"] = g.Key,
                     ["totCnt"] = g.Count(),
-                    ["sndReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "1" && (string)x["sndYkiho"] == ykiho),
-                    ["recpReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "1" && (string)x["recpYkiho"] == ykiho),
-                    ["sndSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "2" && (string)x["sndYkiho"] == ykiho),
-                    ["recpSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "2" && (string)x["recpYkiho"] == ykiho)
+                    ["sndReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "01" && (string)x["sndYkiho"] == ykiho),
+                    ["recpReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "01" && (string)x["recpYkiho"] == ykiho),
+                    ["sndSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "02" && (string)x["sndYkiho"] == ykiho),
+                    ["recpSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "02" && (string)x["recpYkiho"] == ykiho)
                 }).ToList();
                 return Resp.Rest(op.EndsWith("ByMonth") ? Store.Page(result, r) : result);
             }
@@ -350,10 +354,10 @@ namespace CentralServer
         /// sent by (1) or received from (2) the asking institution.</summary>
         private Resp Ranking(Req r, string[] seg)
         {
-            string kind = seg.Length > 3 ? seg[3] : "1", dir = seg.Length > 4 ? seg[4] : "1", ykiho = r["ykiho"];
+            string kind = (seg.Length > 3 ? seg[3] : "1").TrimStart('0'), dir = (seg.Length > 4 ? seg[4] : "1").TrimStart('0'), ykiho = r["ykiho"];
             lock (_s.Lock)
             {
-                var rows = _s.Referrals.Where(x => (string)x["clbtDiagTpCd"] == kind
+                var rows = _s.Referrals.Where(x => ((string)x["clbtDiagTpCd"]).TrimStart('0') == kind
                     && (dir == "1" ? (string)x["sndYkiho"] == ykiho : (string)x["recpYkiho"] == ykiho)
                     && string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), r["fromDate"] ?? "") >= 0
                     && string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), r["toDate"] ?? "99999999") <= 0);
