@@ -40,7 +40,8 @@ namespace CentralServer
             switch (r.Op)
             {
                 case "selectLinkUrl": return Ok(List(_s.Table("links").Select(Store.Public)));
-                case "selectStdFomList": return Ok(List(_s.Table("stdfom").Select(Store.Public)));
+                case "selectStdFomList": // service addresses on this server, as the caller reached it
+                    return Ok(List(_s.Table("stdfom").Select(x => { JObject o = Store.Public(x); o["urlAddr"] = "http://" + r.Headers["Host"] + "/" + x["urlAddr"]; return o; })));
                 case "selectStdFomVldList": return Ok(List(_s.Table("stdfomvld").Select(Store.Public)));
                 case "selectSwVersion": return Ok(List(Software()));
                 case "efomNtfcList":
