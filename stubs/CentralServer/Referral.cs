@@ -51,6 +51,13 @@ namespace CentralServer
                     return Resp.Rest(Store.Page(SdbkInstitutions(r), r));
                 case "rv/verifyYadm":
                     return Resp.Rest(_s.Table("yadm").Where(y => (string)y["ykiho"] == r["ykiho"]).Select(Store.Public));
+                case "rv/yadmInfo": // an institution with its departments (the dgsbjtCd list of its row)
+                    return Resp.Rest(_s.Table("yadm").Where(y => (string)y["ykiho"] == r["ykiho"]).Select(y => new JObject
+                    {
+                        ["yadmInfm"] = Store.Public(y),
+                        ["dignosisSubject"] = new JArray(((string)y["dgsbjtCd"]).Split(',').Join(_s.Table("department"), c => c, d => (string)d["commCd"],
+                            (c, d) => new JObject { ["dgsbjtCd"] = c, ["dgsbjtNm"] = d["commCdNm"] }))
+                    }));
                 case "rv/searchParam":
                     return Resp.Rest(new[] { new JObject
                     {
@@ -86,6 +93,9 @@ namespace CentralServer
                 case "referral/search/statisticsByMonth":
                 case "referral/search/statisticsByDay":
                     return Statistics(r, op);
+                case "referral/search/rpy": // the reply stored by referral/update/rpy
+                    lock (_s.Lock) return Resp.Rest(_s.Referrals.Where(x => (string)x["reqSdbkRlyNo"] == r["reqSdbkRlyNo"])
+                        .Select(x => new JObject { ["reqSdbkRlyNo"] = x["reqSdbkRlyNo"], ["rsTxt"] = x["rpyTxt"] }));
                 case "referral/update/state":
                 case "referral/update/comment":
                 case "referral/update/rpy":
