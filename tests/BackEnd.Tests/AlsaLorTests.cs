@@ -1,0 +1,165 @@
+using System;
+using System.Linq;
+using System.Threading;
+using AlsaLor.Enum;
+using AlsaLor.Model;
+using AlsaLor.Service.Library;
+using Elmetro.Di.Agent.Control;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    /// <summary>The stand-in central server and the agent's four services, hosted once for the AlsaLor tests.</summary>
+    public class AlsaLorHost : IDisposable
+    {
+        public readonly ServiceManager Manager = new ServiceManager();
+
+        public AlsaLorHost()
+        {
+            CentralServerFixture.Start();
+            Manager.StartUpService();
+        }
+
+        public void Dispose()
+        {
+            Manager.ShutdownService();
+        }
+    }
+
+    /// <summary>
+    /// AlsaLor (005), as an EMR program calls it: ServiceLibrary -> ServiceClient -> the agent's Service
+    /// (http://localhost:3333/rm) -> the stand-in central server, and back through the translators.
+    /// </summary>
+    public class AlsaLorTests : IClassFixture<AlsaLorHost>
+    {
+        private const string Snd = "11100001";   // 가온내과의원 (stubs/CentralServer/data/yadm.tsv)
+        private const string Rcv = "11100003";   // 다온종합병원
+        private const string Ssn = "0101013234567";   // yymmdd read the same in every culture
+        private static int _no;
+
+        private readonly ServiceLibrary lib = new ServiceLibrary { Url = "http://localhost:3333/rm" };
+
+        /// <summary>A referral from Snd to Rcv, as an EMR program fills it.</summary>
+        private static Req NewReq()
+        {
+            Req req = new Req
+            {
+                ReqSdbkNo = Snd + DateTime.Now.ToString("yyMMddHHmm") + Interlocked.Increment(ref _no) % 10,   // yadmId, date, number
+                ReqSdbkStat = ReqSdbkStatEnum.Active,
+                DiagReqCliRs = DiagReqCliRsEnum.Diagnosis,
+                DiagReqNonCliRs = DiagReqNonCliRsEnum.Request,
+                PtntCurStat = PtntCurStatEnum.Fit,
+                RpyReq = RpyReqEnum.Yes,
+                ReqRsTxt = "흉통 정밀검사 의뢰",
+            };
+            req.AddPtnt(new Ptnt(Ssn, "홍길동", "0101234567") { Gender = GenderEnum.Male, Bth = "20010101" });
+            req.AddChrgDr(new ChrgDr("12345", "김의사"));
+            req.AddSndYadm(new Yadm { Code = Snd, Name = "가온내과의원" });
+            req.AddRcvYadm(new Yadm { Code = Rcv, Name = "다온종합병원" });
+            req.AddDept(new Dept { Code = "05", Name = "정형외과" });
+            req.AddSick(new Sick { Code = "I10", EditNm = "고혈압", KorNm = "본태성(일차성) 고혈압" });
+            return req;
+        }
+
+        private RespReqSdbkSnd Create()
+        {
+            RespReqSdbkSnd sent = lib.CreReq(Snd, NewReq());
+            Assert.True(sent.Success, sent.ErrCd + " " + sent.ErrMsg);
+            return sent;
+        }
+
+        [Fact]
+        public void Institution_search_lists_the_other_institutions()
+        {
+            RespYadm resp = lib.SrchReqRcvYadmList(Snd);
+
+            Assert.True(resp.Success, resp.ErrMsg);
+            Assert.Contains(resp.Yadms, y => y.Code == Rcv && y.Name == "다온종합병원");
+            Assert.DoesNotContain(resp.Yadms, y => y.Code == Snd);
+        }
+
+        [Fact]
+        public void Disease_search_finds_the_code()
+        {
+            RespSick resp = lib.SrchSickList(Snd, "", "2형 당뇨");
+
+            Assert.True(resp.Success, resp.ErrMsg);
+            Sick sick = Assert.Single(resp.Sicks);
+            Assert.Equal("E11", sick.Code);
+        }
+
+        [Fact]
+        public void Created_referral_is_in_the_sent_list_and_found_by_id()
+        {
+            Req req = NewReq();
+            RespReqSdbkSnd sent = lib.CreReq(Snd, req);
+            Assert.True(sent.Success, sent.ErrCd + " " + sent.ErrMsg);
+
+            RespReqSdbkSnds list = lib.SrchReqSdbkSndList(Snd, "", "", DateTime.Today, DateTime.Today, ReqSdbkStatEnum.All, ReqSdbkTpEnum.All, "", SortStdEnum.Default, "1");
+            Assert.True(list.Success, list.ErrMsg);
+            ReqSdbkSnd row = Assert.Single(list.ReqSdbkSnds, x => x.ReqSdbkNo == req.ReqSdbkNo);
+            Assert.Equal(Rcv, row.RcvYadmId1);
+
+            RespReqSdbkSnd byId = lib.SrchReqSdbkSndById(Snd, row.ReqSdbkRlyNo);
+            Assert.True(byId.Success, byId.ErrMsg);
+            Assert.Equal(req.ReqSdbkNo, byId.ReqSdbkSnd.ReqSdbkNo);
+            Assert.Equal("홍길동", byId.ReqSdbkSnd.PatNm);
+        }
+
+        [Fact]
+        public void Receiver_updates_the_state()
+        {
+            Req req = NewReq();
+            Assert.True(lib.CreReq(Snd, req).Success);
+            string rlyNo = lib.SrchReqSdbkRcvList(Rcv, "", "", DateTime.Today, DateTime.Today, ReqSdbkStatEnum.All, ReqSdbkTpEnum.All, "", SortStdEnum.Default, "1")
+                .ReqSdbkRcvs.Single(x => x.ReqSdbkNo == req.ReqSdbkNo).ReqSdbkRlyNo;
+
+            Resp upd = lib.UpdReqSdbkStat(Rcv, ReqSdbkStatEnum.Completed, rlyNo, Ssn, SndRcvTpEnum.Receiving);
+
+            Assert.True(upd.Success, upd.ErrCd + " " + upd.ErrMsg);
+            Assert.Equal(ReqSdbkStatEnum.Completed, lib.SrchReqSdbkRcvById(Rcv, rlyNo).ReqSdbkRcv.ReqSdbkStat);
+        }
+
+        [Fact]
+        public void Statistics_count_the_sent_referrals()
+        {
+            int before = lib.SrchYadmStc(Snd, DateTime.Today, DateTime.Today).YadmStc?.SndReqCnt ?? 0;
+            Create();
+
+            RespYadmStc stc = lib.SrchYadmStc(Snd, DateTime.Today, DateTime.Today);
+
+            Assert.True(stc.Success, stc.ErrMsg);
+            Assert.Equal(before + 1, stc.YadmStc.SndReqCnt);
+        }
+
+        [Fact]
+        public void Department_list_comes_from_the_server()
+        {
+            RespDept resp = lib.SrchDeptList(Snd);
+
+            Assert.True(resp.Success, resp.ErrMsg);
+            Assert.Contains(resp.Depts, d => d.Code == "05" && d.Name == "정형외과");
+        }
+
+        [Fact]
+        public void Insurance_check_of_a_patient()
+        {
+            Resp resp = lib.ChcInsu(Snd, Ssn);
+
+            Assert.True(resp.Success, resp.ErrCd + " " + resp.ErrMsg);
+        }
+
+        [Fact]
+        public void Referral_without_reason_is_rejected()
+        {
+            Req req = NewReq();
+            req.ReqRsTxt = "";
+
+            RespReqSdbkSnd sent = lib.CreReq(Snd, req);
+
+            Assert.False(sent.Success);
+            Assert.Equal("Validate_Error", sent.ErrCd);
+            Assert.Contains(sent.ValiErrs, v => v.Message == "진료 소견 누락");
+        }
+    }
+}
