@@ -61,6 +61,17 @@ namespace BackEnd.Tests
             return req;
         }
 
+        /// <summary>Mono's WCF client leaves a TransactionScope on the thread that opens a channel (SQLite connections
+        /// opened later on it join that transaction): the calls run on a thread of their own.</summary>
+        private static void OnOwnThread(Action body)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() => { try { body(); } catch (Exception ex) { error = ex; } });
+            thread.Start();
+            thread.Join();
+            if (error != null) throw new AggregateException(error);
+        }
+
         private RespReqSdbkSnd Create()
         {
             RespReqSdbkSnd sent = lib.CreReq(Snd, NewReq());
@@ -71,95 +82,119 @@ namespace BackEnd.Tests
         [Fact]
         public void Institution_search_lists_the_other_institutions()
         {
-            RespYadm resp = lib.SrchReqRcvYadmList(Snd);
+            OnOwnThread(() =>
+            {
+                RespYadm resp = lib.SrchReqRcvYadmList(Snd);
 
-            Assert.True(resp.Success, resp.ErrMsg);
-            Assert.Contains(resp.Yadms, y => y.Code == Rcv && y.Name == "다온종합병원");
-            Assert.DoesNotContain(resp.Yadms, y => y.Code == Snd);
+                Assert.True(resp.Success, resp.ErrMsg);
+                Assert.Contains(resp.Yadms, y => y.Code == Rcv && y.Name == "다온종합병원");
+                Assert.DoesNotContain(resp.Yadms, y => y.Code == Snd);
+            });
         }
 
         [Fact]
         public void Disease_search_finds_the_code()
         {
-            RespSick resp = lib.SrchSickList(Snd, "", "2형 당뇨");
+            OnOwnThread(() =>
+            {
+                RespSick resp = lib.SrchSickList(Snd, "", "2형 당뇨");
 
-            Assert.True(resp.Success, resp.ErrMsg);
-            Sick sick = Assert.Single(resp.Sicks);
-            Assert.Equal("E11", sick.Code);
+                Assert.True(resp.Success, resp.ErrMsg);
+                Sick sick = Assert.Single(resp.Sicks);
+                Assert.Equal("E11", sick.Code);
+            });
         }
 
         [Fact]
         public void Created_referral_is_in_the_sent_list_and_found_by_id()
         {
-            Req req = NewReq();
-            RespReqSdbkSnd sent = lib.CreReq(Snd, req);
-            Assert.True(sent.Success, sent.ErrCd + " " + sent.ErrMsg);
+            OnOwnThread(() =>
+            {
+                Req req = NewReq();
+                RespReqSdbkSnd sent = lib.CreReq(Snd, req);
+                Assert.True(sent.Success, sent.ErrCd + " " + sent.ErrMsg);
 
-            RespReqSdbkSnds list = lib.SrchReqSdbkSndList(Snd, "", "", DateTime.Today, DateTime.Today, ReqSdbkStatEnum.All, ReqSdbkTpEnum.All, "", SortStdEnum.Default, "1");
-            Assert.True(list.Success, list.ErrMsg);
-            ReqSdbkSnd row = Assert.Single(list.ReqSdbkSnds, x => x.ReqSdbkNo == req.ReqSdbkNo);
-            Assert.Equal(Rcv, row.RcvYadmId1);
+                RespReqSdbkSnds list = lib.SrchReqSdbkSndList(Snd, "", "", DateTime.Today, DateTime.Today, ReqSdbkStatEnum.All, ReqSdbkTpEnum.Request, "", SortStdEnum.Default, "1");
+                Assert.True(list.Success, list.ErrMsg);
+                ReqSdbkSnd row = Assert.Single(list.ReqSdbkSnds, x => x.ReqSdbkNo == req.ReqSdbkNo);
+                Assert.Equal(Rcv, row.RcvYadmId1);
 
-            RespReqSdbkSnd byId = lib.SrchReqSdbkSndById(Snd, row.ReqSdbkRlyNo);
-            Assert.True(byId.Success, byId.ErrMsg);
-            Assert.Equal(req.ReqSdbkNo, byId.ReqSdbkSnd.ReqSdbkNo);
-            Assert.Equal("홍길동", byId.ReqSdbkSnd.PatNm);
+                RespReqSdbkSnd byId = lib.SrchReqSdbkSndById(Snd, row.ReqSdbkRlyNo);
+                Assert.True(byId.Success, byId.ErrMsg);
+                Assert.Equal(req.ReqSdbkNo, byId.ReqSdbkSnd.ReqSdbkNo);
+                Assert.Equal("홍길동", byId.ReqSdbkSnd.PatNm);
+            });
         }
 
         [Fact]
         public void Receiver_updates_the_state()
         {
-            Req req = NewReq();
-            Assert.True(lib.CreReq(Snd, req).Success);
-            string rlyNo = lib.SrchReqSdbkRcvList(Rcv, "", "", DateTime.Today, DateTime.Today, ReqSdbkStatEnum.All, ReqSdbkTpEnum.All, "", SortStdEnum.Default, "1")
-                .ReqSdbkRcvs.Single(x => x.ReqSdbkNo == req.ReqSdbkNo).ReqSdbkRlyNo;
+            OnOwnThread(() =>
+            {
+                Req req = NewReq();
+                Assert.True(lib.CreReq(Snd, req).Success);
+                string rlyNo = lib.SrchReqSdbkRcvList(Rcv, "", "", DateTime.Today, DateTime.Today, ReqSdbkStatEnum.All, ReqSdbkTpEnum.Request, "", SortStdEnum.Default, "1")
+                    .ReqSdbkRcvs.Single(x => x.ReqSdbkNo == req.ReqSdbkNo).ReqSdbkRlyNo;
 
-            Resp upd = lib.UpdReqSdbkStat(Rcv, ReqSdbkStatEnum.Completed, rlyNo, Ssn, SndRcvTpEnum.Receiving);
+                Resp upd = lib.UpdReqSdbkStat(Rcv, ReqSdbkStatEnum.Completed, rlyNo, Ssn, SndRcvTpEnum.Receiving);
 
-            Assert.True(upd.Success, upd.ErrCd + " " + upd.ErrMsg);
-            Assert.Equal(ReqSdbkStatEnum.Completed, lib.SrchReqSdbkRcvById(Rcv, rlyNo).ReqSdbkRcv.ReqSdbkStat);
+                Assert.True(upd.Success, upd.ErrCd + " " + upd.ErrMsg);
+                Assert.Equal(ReqSdbkStatEnum.Completed, lib.SrchReqSdbkRcvById(Rcv, rlyNo).ReqSdbkRcv.ReqSdbkStat);
+            });
         }
 
         [Fact]
         public void Statistics_count_the_sent_referrals()
         {
-            int before = lib.SrchYadmStc(Snd, DateTime.Today, DateTime.Today).YadmStc?.SndReqCnt ?? 0;
-            Create();
+            OnOwnThread(() =>
+            {
+                int before = lib.SrchYadmStc(Snd, DateTime.Today, DateTime.Today).YadmStc?.SndReqCnt ?? 0;
+                Create();
 
-            RespYadmStc stc = lib.SrchYadmStc(Snd, DateTime.Today, DateTime.Today);
+                RespYadmStc stc = lib.SrchYadmStc(Snd, DateTime.Today, DateTime.Today);
 
-            Assert.True(stc.Success, stc.ErrMsg);
-            Assert.Equal(before + 1, stc.YadmStc.SndReqCnt);
+                Assert.True(stc.Success, stc.ErrMsg);
+                Assert.Equal(before + 1, stc.YadmStc.SndReqCnt);
+            });
         }
 
         [Fact]
         public void Department_list_comes_from_the_server()
         {
-            RespDept resp = lib.SrchDeptList(Snd);
+            OnOwnThread(() =>
+            {
+                RespDept resp = lib.SrchDeptList(Snd);
 
-            Assert.True(resp.Success, resp.ErrMsg);
-            Assert.Contains(resp.Depts, d => d.Code == "05" && d.Name == "정형외과");
+                Assert.True(resp.Success, resp.ErrMsg);
+                Assert.Contains(resp.Depts, d => d.Code == "05" && d.Name == "정형외과");
+            });
         }
 
         [Fact]
         public void Insurance_check_of_a_patient()
         {
-            Resp resp = lib.ChcInsu(Snd, Ssn);
+            OnOwnThread(() =>
+            {
+                Resp resp = lib.ChcInsu(Snd, Ssn);
 
-            Assert.True(resp.Success, resp.ErrCd + " " + resp.ErrMsg);
+                Assert.True(resp.Success, resp.ErrCd + " " + resp.ErrMsg);
+            });
         }
 
         [Fact]
         public void Referral_without_reason_is_rejected()
         {
-            Req req = NewReq();
-            req.ReqRsTxt = "";
+            OnOwnThread(() =>
+            {
+                Req req = NewReq();
+                req.ReqRsTxt = "";
 
-            RespReqSdbkSnd sent = lib.CreReq(Snd, req);
+                RespReqSdbkSnd sent = lib.CreReq(Snd, req);
 
-            Assert.False(sent.Success);
-            Assert.Equal("Validate_Error", sent.ErrCd);
-            Assert.Contains(sent.ValiErrs, v => v.Message == "진료 소견 누락");
+                Assert.False(sent.Success);
+                Assert.Equal("Validate_Error", sent.ErrCd);
+                Assert.Contains(sent.ValiErrs, v => v.Message == "진료 소견 누락");
+            });
         }
     }
 }
