@@ -136,10 +136,7 @@ namespace BackEnd.Tests
             });
         }
 
-        // 001's IChunaService namespace (http://ef.elmetro.or.kr/rtsmgr) differs from 002's client contract
-        // (http://service.example/rtsmgr, explicit Actions): every Chuna call fails with an Action mismatch until 001's
-        // one line is mended (passes with it).
-        [Fact(Skip = "001 IChunaService namespace differs from 002's client contract (Action mismatch)")]
+        [Fact]
         public void ChunaCreateSelectUpdateDelete()
         {
             OnOwnThread(() =>

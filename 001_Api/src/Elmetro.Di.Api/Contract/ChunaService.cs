@@ -13,7 +13,7 @@ using Hl7.Fhir.Serialization;
 
 namespace Elmetro.Di.Api.Contract
 {
-    [ServiceContract(Namespace = "http://ef.elmetro.or.kr/rtsmgr")]
+    [ServiceContract(Namespace = "http://service.example/rtsmgr")]
     [Guid("9EBC1141-7232-46C4-A791-3A83BE0D1C92")]
     public interface IChunaService
     {
