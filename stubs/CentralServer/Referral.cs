@@ -364,7 +364,8 @@ namespace CentralServer
         /// sent by (1) or received from (2) the asking institution.</summary>
         private Resp Ranking(Req r, string[] seg)
         {
-            string kind = (seg.Length > 3 ? seg[3] : "1").TrimStart('0'), dir = (seg.Length > 4 ? seg[4] : "1").TrimStart('0'), ykiho = r["ykiho"];
+            // statistics/{REQUEST|SENDBACK}/{SEND|RECEPTION}, as 001's HSrchRankYadm passes them on
+            string kind = seg.Length > 3 && seg[3] == "SENDBACK" ? "2" : "1", dir = seg.Length > 4 && seg[4] == "RECEPTION" ? "2" : "1", ykiho = r["ykiho"];
             lock (_s.Lock)
             {
                 var rows = _s.Referrals.Where(x => ((string)x["clbtDiagTpCd"]).TrimStart('0') == kind

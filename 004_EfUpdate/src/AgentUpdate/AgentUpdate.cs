@@ -681,7 +681,7 @@ namespace Elmetro.Ef.Agent.Update
             try
             {
                 Thread.Sleep(2000);
-                Process.Start(currentPath + "\\belrinex.exe");
+                Process.Start(Path.Combine(currentPath, "belrinex.exe"));
             }
             catch (System.ComponentModel.Win32Exception)
             {
