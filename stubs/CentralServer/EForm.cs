@@ -234,7 +234,7 @@ namespace CentralServer
 
         // ---------------------------------------------------------------- files
 
-        /// <summary>{File}/upload, download (by file number, attachment number or server path), agentDownload,
+        /// <summary>{File}/upload, download (by file number or a Basic resource's id, attachment number or server path), agentDownload,
         /// downRvStdInqFile; e-form replies (doc = true) carry one object, referral replies a list.</summary>
         public Resp File(Req r, bool doc)
         {
@@ -273,6 +273,8 @@ namespace CentralServer
                     lock (_s.Lock)
                     {
                         string no = r.Get("fileNo", "FileNo", "id"), apnd = r.Get("apndDataNo", "ApndDataNo"), path = r.Get("filePath", "serverFilePath", "FilePath", "path");
+                        JObject basic;   // a referral's file number (ApndFile.FileNo) is its Basic resource's id: the file is the attachment's url
+                        if (no != null && _s.Resources.TryGetValue("Basic/" + no, out basic)) { path = (string)basic.SelectToken("extension[0].valueAttachment.url"); no = null; }
                         hit = _s.Files.LastOrDefault(x => (no == null || x.FileNo == no) && (apnd == null || x.ApndDataNo == apnd) && (path == null || x.Path == path)
                             && (no ?? apnd ?? path) != null);
                     }

@@ -127,6 +127,32 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void Attachment_downloads_by_its_file_number()
+        {
+            OnOwnThread(() =>
+            {
+                string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                System.IO.Directory.CreateDirectory(dir);
+                string local = System.IO.Path.Combine(dir, "소견서.pdf"), back = System.IO.Path.Combine(dir, "back.pdf");
+                byte[] bytes = Guid.NewGuid().ToByteArray();
+                System.IO.File.WriteAllBytes(local, bytes);
+                Req req = NewReq();
+                req.AddNewFile(FileTpEnum.Assessment, local);
+                RespReqSdbkSnd sent = lib.CreReq(Snd, req);
+                Assert.True(sent.Success, sent.ErrCd + " " + sent.ErrMsg);
+                string rlyNo = sent.ReqSdbkSnd.ReqSdbkRlyNo;
+                Assert.True(lib.SrchReqSdbkSndById(Snd, rlyNo).Success);
+                ApndFile file = Assert.Single(lib.SrchReqMngrId(Snd, rlyNo).Req.ApndFiles);
+
+                Resp resp = lib.DwnApndFileById(Snd, file.FileNo, back);
+
+                Assert.True(resp.Success, resp.ErrCd + " " + resp.ErrMsg);
+                Assert.Equal(bytes, System.IO.File.ReadAllBytes(back));
+                System.IO.Directory.Delete(dir, true);
+            });
+        }
+
+        [Fact]
         public void Receiver_updates_the_state()
         {
             OnOwnThread(() =>
