@@ -137,6 +137,53 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void AnAttachmentIsCheckedUploadedWithTheDocumentAndDownloadedAgain()
+        {
+            OnOwnThread(() =>
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "eform-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(Path.Combine(dir, "down"));
+                try
+                {
+                    Func<string, Document> withFile = name =>
+                    {
+                        File.WriteAllText(Path.Combine(dir, name), "첨부 " + name);
+                        Document doc = new Document();
+                        doc.Metadata.Add("SUPL_DATA_FOM_CD", "EF0001");
+                        doc.Metadata.Add("FOM_VER", "001");
+                        doc.Metadata.Add("YKIHO", "12345678");
+                        doc.Metadata.Add("PAT_NM", "첨부");
+                        doc.Elements.Add("DIAG_DD", "20261210");
+                        doc.ApndDatas.AddRow();
+                        doc.ApndDatas.SetRowDataWithColName(0, "FORM_TYPE", "IEF");
+                        doc.ApndDatas.SetRowDataWithColName(0, "ROW_STAT", "C");
+                        doc.ApndDatas.SetRowDataWithColName(0, "LOCAL_FILE_PTH", Path.Combine(dir, name));
+                        doc.addDoc();
+                        return doc;
+                    };
+                    // the standard data's AGENT_ETC rows name the extensions that may not be sent
+                    MultiMasterResponse refused = withFile("run.exe").checkDocs();
+                    Assert.False(refused.Result);
+                    Assert.Contains("(.exe)", refused.ErrorMessage);
+
+                    Document sent = withFile("scan.png");
+                    Assert.True(sent.ToJson().Result);
+                    string docNo = sent.createDoc()[0].GetDataResult("DOC_NO");
+                    DocumentResponse back = sent.selectDoc("12345678", docNo);
+                    Assert.Equal("scan.png", back.GetApndFileByColName(0, "APND_FILE_NM"));
+
+                    SimpleResponse down = sent.downloadFile("12345678", back.GetApndFileByColName(0, "APND_DATA_NO"), back.GetApndFileByColName(0, "FILE_NO"), Path.Combine(dir, "down"));
+                    Assert.True(down.Result, down.ErrorMessage);
+                    Assert.Equal("첨부 scan.png", File.ReadAllText(Path.Combine(dir, "down", "scan.png")));
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
+
+        [Fact]
         public void ChunaCreateSelectUpdateDelete()
         {
             OnOwnThread(() =>
