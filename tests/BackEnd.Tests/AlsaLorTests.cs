@@ -181,6 +181,10 @@ namespace BackEnd.Tests
 
                 Assert.True(stc.Success, stc.ErrMsg);
                 Assert.Equal(before + 1, stc.YadmStc.SndReqCnt);
+
+                RespRankYadm rank = lib.SrchRankYadmReqSnd(Snd, DateTime.Today, DateTime.Today);   // institutions referred to most
+                Assert.True(rank.Success, rank.ErrMsg);
+                Assert.Contains(rank.RankYadms, r => r.Code == Rcv && r.Cnt > 0);
             });
         }
 
