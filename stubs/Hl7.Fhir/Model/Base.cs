@@ -33,21 +33,3 @@ namespace Hl7.Fhir.Model
 
     public enum CompositionStatus { Preliminary, Final, Amended, EnteredInError }
 }
-
-namespace Hl7.Fhir.Model.Primitives
-{
-    // 001's HHumanName.cs names this namespace in a using line only.
-    internal static class NamespaceMarker { }
-}
-
-namespace Hl7.Fhir.Utility
-{
-    // 001's Service.Request.cs names this namespace in a using line only.
-    internal static class NamespaceMarker { }
-}
-
-namespace Hl7.Fhir.Validation
-{
-    // 001's DataService.cs / EmrDataService.cs name this namespace in using lines only.
-    internal static class NamespaceMarker { }
-}

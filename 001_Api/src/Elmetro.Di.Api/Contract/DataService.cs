@@ -8,7 +8,6 @@ using Elmetro.Di.Api.Constant;
 using Hl7.Fhir.Model;
 using Hl7.Fhir.Rest;
 using Hl7.Fhir.Serialization;
-using Hl7.Fhir.Validation;
 
 // Token 관련
 

@@ -13,7 +13,6 @@ namespace Elmetro.Di.Api.Contract.Impl
     using Hl7.Fhir.Model;
     using System.Reflection;
     using Hl7.Fhir.Serialization;
-    using Hl7.Fhir.Utility;
     using Elmetro.Di.Api.Extension;
     using Elmetro.Di.Api.Model.Common;
     using Elmetro.Di.Api.Enum;
