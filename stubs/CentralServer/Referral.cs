@@ -85,7 +85,7 @@ namespace CentralServer
                     return Search(r);
                 case "referral/search/unassign":
                     lock (_s.Lock) return Resp.Rest(Store.Page(_s.Referrals.Where(x => (string)x["_patRef"] == "Patient/" + Hash(r["jno"] ?? "", 16)
-                        && (string)x["recpYkiho"] == r["ykiho"]), r));
+                        && Receives(x, r["ykiho"])), r));
                 case "referral/search/count/patient":
                     lock (_s.Lock) return Resp.Rest(new JToken[] { _s.Referrals.Count(x => (string)x["_patRef"] == "Patient/" + Hash(r["jno"] ?? "", 16)
                         && ((string)x["_reg"]).StartsWith(r["wrtYms"] ?? "")).ToString() });
@@ -246,7 +246,6 @@ namespace CentralServer
         {
             Func<string, JObject> find = reference => reference == null ? null : _s.Resources.TryGetValue(reference, out JObject o) ? o : null;
             JObject snd = find((string)rr["requester"]?["agent"]?["reference"]);
-            JObject rcv = find((string)rr["recipient"]?[0]?["reference"]);
             JObject dr = bundle.FirstOrDefault(x => (string)x["resourceType"] == "Practitioner");
             JArray codings = rr["specialty"]?["coding"] as JArray ?? new JArray();
             Func<string, JToken> spec = sys => codings.FirstOrDefault(c => (string)c["system"] == sys);
@@ -272,8 +271,16 @@ namespace CentralServer
             row["patTelno"] = Ext(rr, "http://www.elmetro.or.kr/patient/contact");
             row["sndYkiho"] = (string)snd?["identifier"]?[0]?["value"];
             row["sndYadmNm"] = (string)snd?["name"] ?? (string)rr["requester"]?["agent"]?["display"];
-            row["recpYkiho"] = row["recpYkiho1"] = (string)rcv?["identifier"]?[0]?["value"];
-            row["recpYadmNm"] = row["recpYadmNm1"] = (string)rcv?["name"] ?? (string)rr["recipient"]?[0]?["display"];
+            // every receiving institution (a send-back goes to up to three): recpYkiho1.., the first also as recpYkiho
+            row["_recp"] = new JArray((rr["recipient"] as JArray ?? new JArray()).Select(x => new JArray(
+                (string)find((string)x["reference"])?["identifier"]?[0]?["value"], (string)find((string)x["reference"])?["name"] ?? (string)x["display"])));
+            for (int i = 0; i < row["_recp"].Count(); i++)
+            {
+                row["recpYkiho" + (i + 1)] = row["_recp"][i][0];
+                row["recpYadmNm" + (i + 1)] = row["_recp"][i][1];
+            }
+            row["recpYkiho"] = row["recpYkiho1"];
+            row["recpYadmNm"] = row["recpYadmNm1"];
             row["drLcsNo"] = (string)dr?["identifier"]?[0]?["value"];
             row["chrgDrNm"] = (string)dr?["name"]?[0]?["text"] ?? ((string)dr?["name"]?[0]?["family"] + (string)dr?["name"]?[0]?["given"]?[0]);
             row["recpDgsbjtCd"] = row["recpDgsbjtCd1"] = (string)spec("http://www.elmetro.or.kr/recipient/department")?["code"];
@@ -295,6 +302,12 @@ namespace CentralServer
                 row["patBth"] = ((string)patient["birthDate"]).Replace("-", "");
                 if (!bundle.Contains(patient)) ((JArray)row["_doc"]).Add(row["_patRef"]);
             }
+        }
+
+        /// <summary>Whether the institution is one of the row's receivers.</summary>
+        private static bool Receives(JObject row, string ykiho)
+        {
+            return row["_recp"].Any(x => (string)x[0] == ykiho);
         }
 
         /// <summary>GET referral/search/document/{id}: the stored Bundle of a referral (by FHIR id or relay number).</summary>
@@ -323,11 +336,12 @@ namespace CentralServer
                 // GET by id: ykiho is the sender (sndRecpTpCd 1) or the recipient (2); POST: sndYkiho / recpYkiho
                 string side = r["sndRecpTpCd"], ykiho = r["ykiho"];
                 if (!string.IsNullOrEmpty(ykiho))
-                    rows = rows.Where(x => side == "2" ? (string)x["recpYkiho"] == ykiho : side == "1" ? (string)x["sndYkiho"] == ykiho : (string)x["sndYkiho"] == ykiho || (string)x["recpYkiho"] == ykiho);
+                    rows = rows.Where(x => side == "2" ? Receives(x, ykiho) : side == "1" ? (string)x["sndYkiho"] == ykiho : (string)x["sndYkiho"] == ykiho || Receives(x, ykiho));
+                if (!string.IsNullOrEmpty(r["recpYkiho"])) rows = rows.Where(x => Receives(x, r["recpYkiho"]));
                 string from = r["fromDate"], to = r["toDate"];
                 rows = rows.Where(x => (string.IsNullOrEmpty(from) || string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), from) >= 0)
                     && (string.IsNullOrEmpty(to) || string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), to) <= 0));
-                rows = Store.Filter(rows, r, "ykiho", "sndRecpTpCd", "fromDate", "toDate", "sortStdCd");
+                rows = Store.Filter(rows, r, "ykiho", "recpYkiho", "sndRecpTpCd", "fromDate", "toDate", "sortStdCd");
                 return Resp.Rest(Store.Page(rows.OrderByDescending(x => (string)x["_reg"]).ThenByDescending(x => (string)x["reqSdbkRlyNo"]), r));
             }
         }
@@ -341,7 +355,7 @@ namespace CentralServer
                 string from = r["fromDate"] ?? r["srchDt"] ?? "", to = r["toDate"] ?? r["srchDt"] ?? "";
                 string state = r["reqSdbkStat"];
                 int len = op.EndsWith("ByDay") ? 8 : op.EndsWith("ByMonth") ? 6 : 0;
-                var rows = _s.Referrals.Where(x => ((string)x["sndYkiho"] == ykiho || (string)x["recpYkiho"] == ykiho)
+                var rows = _s.Referrals.Where(x => ((string)x["sndYkiho"] == ykiho || Receives(x, ykiho))
                     && (string.IsNullOrEmpty(state) || (string)x["reqSdbkStatCd"] == state)
                     && string.CompareOrdinal(((string)x["_reg"]).Substring(0, from.Length), from) >= 0
                     && string.CompareOrdinal(((string)x["_reg"]).Substring(0, to.Length), to) <= 0);
@@ -352,9 +366,9 @@ namespace CentralServer
                     ["stcDt"] = g.Key,
                     ["totCnt"] = g.Count(),
                     ["sndReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "01" && (string)x["sndYkiho"] == ykiho),
-                    ["recpReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "01" && (string)x["recpYkiho"] == ykiho),
+                    ["recpReqCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "01" && Receives(x, ykiho)),
                     ["sndSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "02" && (string)x["sndYkiho"] == ykiho),
-                    ["recpSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "02" && (string)x["recpYkiho"] == ykiho)
+                    ["recpSdbkCnt"] = g.Count(x => (string)x["clbtDiagTpCd"] == "02" && Receives(x, ykiho))
                 }).ToList();
                 return Resp.Rest(op.EndsWith("ByMonth") ? Store.Page(result, r) : result);
             }
@@ -369,10 +383,10 @@ namespace CentralServer
             lock (_s.Lock)
             {
                 var rows = _s.Referrals.Where(x => ((string)x["clbtDiagTpCd"]).TrimStart('0') == kind
-                    && (dir == "1" ? (string)x["sndYkiho"] == ykiho : (string)x["recpYkiho"] == ykiho)
+                    && (dir == "1" ? (string)x["sndYkiho"] == ykiho : Receives(x, ykiho))
                     && string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), r["fromDate"] ?? "") >= 0
                     && string.CompareOrdinal(((string)x["_reg"]).Substring(0, 8), r["toDate"] ?? "99999999") <= 0);
-                return Resp.Rest(rows.GroupBy(x => dir == "1" ? (string)x["recpYkiho"] + "\t" + (string)x["recpYadmNm"] : (string)x["sndYkiho"] + "\t" + (string)x["sndYadmNm"])
+                return Resp.Rest(rows.SelectMany(x => dir == "1" ? x["_recp"].Select(y => (string)y[0] + "\t" + (string)y[1]) : new[] { (string)x["sndYkiho"] + "\t" + (string)x["sndYadmNm"] }).GroupBy(k => k)
                     .OrderByDescending(g => g.Count()).Select((g, i) => new JObject { ["cnt"] = g.Count(), ["ykiho"] = g.Key.Split('\t')[0], ["yadmNm"] = g.Key.Split('\t')[1], ["rnum"] = i + 1 }));
             }
         }

@@ -189,6 +189,41 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void Sendback_to_two_institutions_reaches_the_second()
+        {
+            OnOwnThread(() =>
+            {
+                const string Second = "11100002";   // 나래정형외과의원
+                Sdbk sdbk = new Sdbk
+                {
+                    ReqSdbkNo = Rcv + DateTime.Now.ToString("yyMMddHHmm") + Interlocked.Increment(ref _no) % 10,
+                    ReqSdbkStat = ReqSdbkStatEnum.Active,
+                    VstTp = VstTpEnum.Outpatient,
+                    SdbkTp = SdbkTpEnum.ReturnOutPatient,
+                    DiagSdbkCliRs = DiagSdbkCliRsEnum.GeneralManagement,
+                    DiagSdbkNonCliRs = DiagSdbkNonCliRsEnum.Request,
+                    PatStatDiagOpinTxt = "경과 관찰",
+                };
+                sdbk.AddPtnt(new Ptnt(Ssn, "홍길동", "0101234567") { Gender = GenderEnum.Male, Bth = "20010101" });
+                sdbk.AddChrgDr(new ChrgDr("12345", "김의사"));
+                sdbk.AddSndYadm(new Yadm { Code = Rcv, Name = "다온종합병원" });
+                sdbk.AddRcvYadm(new Yadm { Code = Snd, Name = "가온내과의원" });
+                sdbk.AddRcvYadm(new Yadm { Code = Second, Name = "나래정형외과의원" });
+                sdbk.AddDept(new Dept { Code = "01", Name = "내과" });
+                sdbk.AddSick(new Sick { Code = "I10", EditNm = "고혈압", KorNm = "본태성(일차성) 고혈압" });
+
+                RespReqSdbkSnd sent = lib.CreSdbk(Rcv, sdbk);
+
+                Assert.True(sent.Success, sent.ErrCd + " " + sent.ErrMsg);
+                ReqSdbkRcv row = lib.SrchReqSdbkRcvList(Second, "", "", DateTime.Today, DateTime.Today, ReqSdbkStatEnum.All, ReqSdbkTpEnum.Sendback, "", SortStdEnum.Default, "1")
+                    .ReqSdbkRcvs.Single(x => x.ReqSdbkNo == sdbk.ReqSdbkNo);
+                Assert.Equal(sdbk.ReqSdbkNo, lib.SrchReqSdbkRcvById(Second, row.ReqSdbkRlyNo).ReqSdbkRcv.ReqSdbkNo);
+                Assert.True(lib.SrchYadmStc(Second, DateTime.Today, DateTime.Today).YadmStc.RecpSdbkCnt > 0);
+                Assert.Contains(lib.SrchRankYadmSdbkRcv(Second, DateTime.Today, DateTime.Today).RankYadms, r => r.Code == Rcv);
+            });
+        }
+
+        [Fact]
         public void Department_list_comes_from_the_server()
         {
             OnOwnThread(() =>
