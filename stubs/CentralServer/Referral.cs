@@ -45,11 +45,14 @@ namespace CentralServer
                     return Resp.Text(day.ToString("yyyyMMdd"), 200, "text/plain; charset=utf-8");
                 case "rv/searchReqYadmPaging":
                     return Resp.Rest(Store.Page(Institutions(r, "yadm", r.Get("inqYkiho"), r.Get("inqYadmNm", "yadmNm")), r));
-                case "rv/searchInsuredOrgPaging":
-                    return Resp.Rest(Store.Page(Institutions(r, "insured", r.Get("inqNumber"), r.Get("inqOrgNm")), r));
+                case "rv/searchInsuredOrgPaging": // an insurer number not in the data is not found
+                    List<JObject> insurers = Institutions(r, "insured", r.Get("inqNumber"), r.Get("inqOrgNm")).ToList();
+                    if (insurers.Count == 0 && !string.IsNullOrEmpty(r["inqNumber"])) return Resp.RestError("Not_Found", "no insurer " + r["inqNumber"]);
+                    return Resp.Rest(Store.Page(insurers, r));
                 case "rv/searchSdbkYadmPaging":
                     return Resp.Rest(Store.Page(SdbkInstitutions(r), r));
                 case "rv/verifyYadm":
+                    if (!_s.Table("yadm").Any(y => (string)y["ykiho"] == r["ykiho"])) return Resp.RestError("Not_Found", "no institution " + r["ykiho"]);
                     return Resp.Rest(_s.Table("yadm").Where(y => (string)y["ykiho"] == r["ykiho"]).Select(Store.Public));
                 case "rv/yadmInfo": // an institution with its departments (the dgsbjtCd list of its row)
                     return Resp.Rest(_s.Table("yadm").Where(y => (string)y["ykiho"] == r["ykiho"]).Select(y => new JObject
@@ -79,8 +82,8 @@ namespace CentralServer
                     return Resp.Rest(new JToken[] { "H" + Hash(r.Text.Trim().Trim('"'), 11) });
                 case "rv/patient/insured":
                     return Patient(r["ssn"] ?? "");
-                case "rv/patientJno":
-                    return Resp.Rest(new JToken[] { r.Text.Trim().Trim('"') });
+                case "rv/patientJno": // the patient's chart number, not the SSN
+                    return Resp.Rest(new JToken[] { "J" + Hash(r.Text.Trim().Trim('"'), 12) });
                 case "referral/search":
                     return Search(r);
                 case "referral/search/unassign":

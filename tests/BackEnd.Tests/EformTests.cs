@@ -137,6 +137,20 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void SelectBizFomListListsTheFormsOfABusiness()
+        {
+            OnOwnThread(() =>
+            {
+                TableListResponse all = new Document().selectBizFomList("");
+                Assert.True(all.Result, all.ErrorCode);
+
+                TableListResponse review = new Document().selectBizFomList("01");
+                Assert.Equal(1, review.Datas.Rows.Count);
+                Assert.Equal("심사보완자료", review.Datas.GetRowDataWithColName(0, "SUPL_DATA_FOM_CD_NM"));
+            });
+        }
+
+        [Fact]
         public void AnAttachmentIsCheckedUploadedWithTheDocumentAndDownloadedAgain()
         {
             OnOwnThread(() =>

@@ -47,3 +47,9 @@ INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.token','토큰 생성
 INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','msg.agentupdate.completed','{0} ({1}) 업데이트를 완료하였습니다.','');
 INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agentupdate.update','업데이트 서버에 연결할 수 없습니다. ({0})','');
 INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agentupdate.unknown','업데이트 중 오류가 발생하였습니다. ({0})','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('BIZ_REQR_FOM_LIST','01','심사','EF0001');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('BIZ_REQR_FOM_LIST','02','이의신청','EF0002');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.invalidReqDataNo','요청자료번호가 올바르지 않습니다. (숫자 19자리)','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','msg.common.download','다운로드를 완료하였습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.nossouse','SSO 연계를 사용하지 않도록 설정되어 있습니다.','');
+INSERT INTO TBL_COMM_ELMETRO VALUES ('MSG_CD','error.agent.notExistService','요청한 서비스가 없습니다.','');
