@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using Newtonsoft.Json.Linq;
 
 namespace CentralServer
@@ -35,8 +37,28 @@ namespace CentralServer
             return new JArray(rows);
         }
 
+        /// <summary>The agent sends its configured Ykiho as it is kept, encrypted (001's EncryptionUtil: AES, Base64).</summary>
+        private static string PlainYkiho(string ykiho)
+        {
+            if (string.IsNullOrEmpty(ykiho) || ykiho.All(char.IsDigit)) return ykiho;
+            try
+            {
+                using (Aes aes = Aes.Create())
+                using (ICryptoTransform decryptor = aes.CreateDecryptor(Encoding.UTF8.GetBytes("ElmetroDiAgentK1"), Encoding.UTF8.GetBytes("ElmetroDiAgentV1")))
+                {
+                    byte[] data = Convert.FromBase64String(ykiho.Replace(' ', '+'));
+                    return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(data, 0, data.Length));
+                }
+            }
+            catch (Exception)
+            {
+                return ykiho;
+            }
+        }
+
         public Resp Handle(Req r)
         {
+            if (r["ykiho"] != null) r.P["ykiho"] = PlainYkiho(r["ykiho"]);
             switch (r.Op)
             {
                 case "selectLinkUrl": return Ok(List(_s.Table("links").Select(Store.Public)));
@@ -241,14 +263,12 @@ namespace CentralServer
             switch (r.Op)
             {
                 case "upload":
-                    byte[] data = r.File ?? (r.Json == null ? r.Body : null);
-                    string local = r.Get("LocalFilePth", "localFilePth", "FilePath", "filePath");
-                    if (data == null && local != null && System.IO.File.Exists(local)) data = System.IO.File.ReadAllBytes(local);
+                    byte[] data = r.File;   // the multipart's file part
                     if (data == null) return doc ? Fail("error.file.empty", "no file") : Resp.RestError("File_Error", "no file");
                     StoredFile f;
                     lock (_s.Lock)
                     {
-                        string name = r.FileName ?? Path.GetFileName((r.Get("ApndFileNm", "apndFileNm", "FileName", "fileName") ?? local ?? "file").Replace('\\', '/'));
+                        string name = r.FileName;
                         string apnd = r.Get("ApndDataNo", "apndDataNo");
                         f = new StoredFile
                         {

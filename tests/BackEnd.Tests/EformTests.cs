@@ -222,7 +222,7 @@ namespace BackEnd.Tests
                 Assert.True(updated.Result, updated.ErrorMessage);
                 Assert.Equal("2", chuna.selectChunaData("12345678", "20261210", "H0001").DataToChunaData().Elements.GetValueByKey("CHUNA_TP_CD"));
 
-                Assert.True(chuna.deleteChunaData("12345678", "P0001", "20261210", "4", "").Result);
+                Assert.True(chuna.deleteChunaData("12345678", "P0001", "20261210", "4").Result);
                 Assert.False(chuna.selectChunaData("12345678", "20261210", "H0001").Result);
             });
         }

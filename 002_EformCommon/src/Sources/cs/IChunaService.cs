@@ -14,13 +14,13 @@ namespace Elmetro.Ef.Eform {
         string createChunaData(string ykiho, string json);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://service.example/rtsmgr/IChunaService/deleteChunaData", ReplyAction="http://service.example/rtsmgr/IChunaService/deleteChunaDataResponse")]
-        string deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd, string acdtRcvNo);
+        string deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://service.example/rtsmgr/IChunaService/selectPatChunaCnt", ReplyAction="http://service.example/rtsmgr/IChunaService/selectPatChunaCntResponse")]
-        string selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd, string acdtRcvNo);
+        string selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://service.example/rtsmgr/IChunaService/selectYadmChunaList", ReplyAction="http://service.example/rtsmgr/IChunaService/selectYadmChunaListResponse")]
-        string selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string acdtRcvNo, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage);
+        string selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://service.example/rtsmgr/IChunaService/selectChunaData", ReplyAction="http://service.example/rtsmgr/IChunaService/selectChunaDataResponse")]
         string selectChunaData(string ykiho, string diagDd, string patHpin);

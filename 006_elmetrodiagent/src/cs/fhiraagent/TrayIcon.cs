@@ -832,7 +832,7 @@ namespace Elmetro.Di.Agent
                 {
                     var url = "";
                     HttpUtil http = new HttpUtil();
-                    var ykiho = EncryptionUtil.DecryptStringFromBytes(ConfigurationManager.AppSettings["Ykiho"]);
+                    var ykiho = ConfigurationManager.AppSettings["Ykiho"];
                     var NtfcTySym = "03";
                     string reqdatano = getreqdatano(NtfcTySym, serverType);
 
@@ -1385,7 +1385,7 @@ namespace Elmetro.Di.Agent
 
             StringBuilder parameters = new StringBuilder();
             parameters.AppendFormat("reqDataNo={0}", reqdatano);
-            parameters.AppendFormat("&ykiho={0}", EncryptionUtil.DecryptStringFromBytes(ykiho));
+            parameters.AppendFormat("&ykiho={0}", ykiho);
             parameters.AppendFormat("&ntfcTySym={0}", ntfcTySym);
 
             http.Url = string.Format("{0}?{1}", GetRestUrl("efomNtfcList"), parameters.ToString());

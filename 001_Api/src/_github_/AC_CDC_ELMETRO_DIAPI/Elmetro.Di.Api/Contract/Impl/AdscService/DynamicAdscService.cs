@@ -55,13 +55,14 @@ namespace Elmetro.Di.Api.Contract.Impl.AdscService
         {
             string tokenIssuerUrl = string.Empty;
 
-            // 토큰 발급 주소: 다른 서비스처럼 설정의 Server.<Type> 주소와 Rest 경로에서
-            string serverType = ConfigurationManager.AppSettings["Server.Type"];
-            tokenIssuerUrl = string.Format("{0}://{1}:{2}/{3}/auth/",
-                "Y".Equals(ConfigurationManager.AppSettings["Server.Secure"], StringComparison.OrdinalIgnoreCase) ? "https" : "http",
-                ConfigurationManager.AppSettings[string.Format("Server.{0}.IPAddress", serverType)],
-                ConfigurationManager.AppSettings[string.Format("Server.{0}.Port", serverType)],
-                ConfigurationManager.AppSettings[serverType.Equals("Brk") ? "Server.Brk.Rest" : "Server.Rest"]);
+            if (ConfigurationManager.AppSettings["Server.Type"].Equals("Tst"))
+            {
+                tokenIssuerUrl = string.Format("http://{0}:{1}/rm/rly/auth/", ConfigurationManager.AppSettings["Server.Tst.IPAddress"], ConfigurationManager.AppSettings["Server.Tst.Port"]);
+            }
+            else
+            {
+                tokenIssuerUrl = "https://auth-server.example:8443/rm/rly/auth/";
+            }
 
             _tokenUtil = new TokenUtil(tokenIssuerUrl);
             _applicationId = ConfigurationManager.AppSettings["Server.ApplicationId"];

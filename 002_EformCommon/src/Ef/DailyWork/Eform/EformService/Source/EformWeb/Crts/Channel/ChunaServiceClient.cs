@@ -40,19 +40,19 @@ public class ChunaServiceClient : ClientBase<IChunaService>, IChunaService
 		return base.Channel.createChunaData(ykiho, json);
 	}
 
-	public string deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd, string acdtRcvNo)
+	public string deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd)
 	{
-		return base.Channel.deleteChunaData(ykiho, patJno, diagDd, insupTpCd, acdtRcvNo);
+		return base.Channel.deleteChunaData(ykiho, patJno, diagDd, insupTpCd);
 	}
 
-	public string selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd, string acdtRcvNo)
+	public string selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd)
 	{
-		return base.Channel.selectPatChunaCnt(patJno, ykiho, diagYr, insupTpCd, acdtRcvNo);
+		return base.Channel.selectPatChunaCnt(patJno, ykiho, diagYr, insupTpCd);
 	}
 
-	public string selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string acdtRcvNo, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage)
+	public string selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage)
 	{
-		return base.Channel.selectYadmChunaList(ykiho, patJno, patNm, diagYr, patBth, searchGubun, insupTpCd, acdtRcvNo, diagDdFrom, diagDdTo, currentPage, recordCountPerPage);
+		return base.Channel.selectYadmChunaList(ykiho, patJno, patNm, diagYr, patBth, searchGubun, insupTpCd, diagDdFrom, diagDdTo, currentPage, recordCountPerPage);
 	}
 
 	public string selectChunaData(string ykiho, string diagDd, string patHpin)

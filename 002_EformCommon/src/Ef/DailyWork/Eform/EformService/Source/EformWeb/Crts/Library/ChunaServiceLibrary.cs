@@ -90,13 +90,13 @@ namespace ELMETRO.EformEntry.Service.Library
 		#endregion
 
         #region deleteChunaData
-        public ChunaResponse deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd, string acdtRcvNo)
+        public ChunaResponse deleteChunaData(string ykiho, string patJno, string diagDd, string insupTpCd)
         {
             using (ChunaServiceClient service = new ChunaServiceClient(this.Binding, new EndpointAddress(this.Url)))
             {
                 try
                 {
-                    return Newtonsoft.Json.JsonConvert.DeserializeObject<ChunaResponse>(service.deleteChunaData(ykiho, patJno, diagDd, insupTpCd, acdtRcvNo));
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<ChunaResponse>(service.deleteChunaData(ykiho, patJno, diagDd, insupTpCd));
                 }
                 catch (EndpointNotFoundException ex)
                 {
@@ -148,13 +148,13 @@ namespace ELMETRO.EformEntry.Service.Library
         #endregion
 
         #region selectPatChunaCnt
-        public ChunaResponse selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd, string acdtRcvNo)
+        public ChunaResponse selectPatChunaCnt(string patJno, string ykiho, string diagYr, string insupTpCd)
 		{
 			using (ChunaServiceClient service = new ChunaServiceClient(this.Binding, new EndpointAddress(this.Url)))
 			{
 				try
 				{
-					return Newtonsoft.Json.JsonConvert.DeserializeObject<ChunaResponse>(service.selectPatChunaCnt(patJno, ykiho, diagYr, insupTpCd, acdtRcvNo));
+					return Newtonsoft.Json.JsonConvert.DeserializeObject<ChunaResponse>(service.selectPatChunaCnt(patJno, ykiho, diagYr, insupTpCd));
 				}
 				catch (EndpointNotFoundException ex)
 				{
@@ -177,13 +177,13 @@ namespace ELMETRO.EformEntry.Service.Library
         #endregion
 
         #region selectYadmChunaList
-        public ChunaListResponse selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string acdtRcvNo, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage)
+        public ChunaListResponse selectYadmChunaList(string ykiho, string patJno, string patNm, string diagYr, string patBth, string searchGubun, string insupTpCd, string diagDdFrom, string diagDdTo, string currentPage, string recordCountPerPage)
 		{
 			using (ChunaServiceClient service = new ChunaServiceClient(this.Binding, new EndpointAddress(this.Url)))
 			{
 				try
 				{
-					return Newtonsoft.Json.JsonConvert.DeserializeObject<ChunaListResponse>(service.selectYadmChunaList(ykiho, patJno, patNm, diagYr, patBth, searchGubun, insupTpCd, acdtRcvNo, diagDdFrom, diagDdTo, currentPage, recordCountPerPage));
+					return Newtonsoft.Json.JsonConvert.DeserializeObject<ChunaListResponse>(service.selectYadmChunaList(ykiho, patJno, patNm, diagYr, patBth, searchGubun, insupTpCd, diagDdFrom, diagDdTo, currentPage, recordCountPerPage));
 				}
 				catch (EndpointNotFoundException ex)
 				{
