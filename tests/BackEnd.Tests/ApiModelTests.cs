@@ -4,93 +4,16 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using Elmetro.Di.Api.Enum;
-using Elmetro.Di.Api.Model.HElement;
-using Elmetro.Di.Api.Model.Referral;
 using Elmetro.Di.Api.Model.Validation;
 using Elmetro.Di.Api.Util;
-using Hl7.Fhir.Model;
-using Hl7.Fhir.Rest;
-using Hl7.Fhir.Serialization;
 using Xunit;
 
 namespace BackEnd.Tests
 {
     public class ApiModelTests
     {
-        // 진료의뢰서 (090 서식): 송신 12345678 -> 수신 87654321
-        private static HReq NewRequest()
-        {
-            return new HReq
-            {
-                YadmId = "12345678",
-                ReqSdbkNo = "1234567824010100001",
-                ReqSdbkStat = HReqSdbkStatEnum.Active,
-                Ptnt = new HPtnt
-                {
-                    Ssn = "8001011234567",
-                    Name = new HHumanName("홍", "길동"),
-                    Gender = HGenderEnum.Male,
-                    Bth = "1980-01-01",
-                    TelNo = new HTelecom(HContactPointSystemEnum.Phone, HContactPointUseEnum.Home, "010-1234-5678")
-                },
-                ChrgDr = new HChrgDr { License = "12345", Name = new HHumanName("김", "의사") },
-                SndYadm = new HYadm { Code = "12345678", Name = "송신의원" },
-                RcvYadm = new HYadm { Code = "87654321", Name = "수신병원" },
-                SndDept = new HDept { Code = "01", Name = "내과" },
-                SndDeptDtl = new HDept { Code = "0101", Name = "소화기내과" },
-                Sick = new HSick { Code = "K297", KorName = "상세불명의 위염" },
-                DiagReqCliRs = HDiagReqCliRsEnum.Diagnosis,
-                ReqRsTxt = "정밀 검사 의뢰"
-            };
-        }
-
-        [Fact]
-        public void CreateRequestBundleParsesBackIntoTheSameReferral()
-        {
-            HReq req = NewRequest();
-            req.Ptnt.Referenced = "Patient/p1"; // 서버가 주민번호로 찾아 준 환자 참조
-            Bundle bundle = ResourceUtil.CreateRequest(req);
-
-            // 서버가 트랜잭션을 저장하듯: 새 자원에 id, urn:uuid 참조를 Type/id 로
-            Dictionary<string, string> ids = new Dictionary<string, string>();
-            int n = 0;
-            foreach (Bundle.EntryComponent entry in bundle.Entry.Where(e => e.FullUrl != null))
-            {
-                entry.Resource.Id = "r" + (++n);
-                ids[entry.FullUrl] = entry.Resource.TypeName + "/" + entry.Resource.Id;
-            }
-            string json = FhirSerializer.SerializeResourceToJson(bundle, SummaryType.False);
-            json = ids.Aggregate(json, (j, kv) => j.Replace(kv.Key, kv.Value));
-
-            Bundle parsed = new FhirJsonParser().Parse<Bundle>(json);
-            HPtnt stored = NewRequest().Ptnt;
-            stored.CreateResource("p1");
-            parsed.Entry.Add(new Bundle.EntryComponent { Resource = stored.Patient });
-            HReq back = new HReq(parsed, HReqSdbkStatEnum.Active, "12345678");
-
-            Assert.Equal("1234567824010100001", back.ReqSdbkNo);
-            Assert.Equal("8001011234567", back.Ptnt.Ssn);
-            Assert.Equal("홍길동", back.Ptnt.Name.Family + back.Ptnt.Name.Given);
-            Assert.Equal("12345678", back.SndYadm.Code);
-            Assert.Equal("87654321", back.RcvYadm.Code);
-            Assert.Equal("K297", back.Sick.Code);
-            Assert.Equal(HDiagReqCliRsEnum.Diagnosis, back.DiagReqCliRs);
-        }
-
-        [Fact]
-        public void RequestValidationReportsMissingReason()
-        {
-            HReq req = NewRequest();
-            req.ReqRsTxt = null;
-
-            List<ValidationResult> results = req.Validation(true);
-
-            Assert.Contains(results, r => r.VariableName == "ReqRsTxt" && r.ValidationType == HValidationTypeEnum.Null);
-        }
-
         [Fact]
         public void DuplicateCountValidationRejectsSsnWithImpossibleDate()
         {

@@ -26,15 +26,6 @@ namespace Hl7.Fhir.Serialization
         }
     }
 
-    public class FhirJsonParser
-    {
-        public T Parse<T>(string json) where T : Resource
-        {
-            if (FhirJson.Read(json, out JToken token) is T result) return result;
-            throw new FormatException(string.Format("Expected a {0}, got resourceType '{1}'", typeof(T).Name, token["resourceType"]));
-        }
-    }
-
     internal static class FhirJson
     {
         static readonly Type[] ChoiceTypes = { typeof(FhirString), typeof(Attachment) };
