@@ -275,8 +275,11 @@ namespace CentralServer
             row["sndYkiho"] = (string)snd?["identifier"]?[0]?["value"];
             row["sndYadmNm"] = (string)snd?["name"] ?? (string)rr["requester"]?["agent"]?["display"];
             // every receiving institution (a send-back goes to up to three): recpYkiho1.., the first also as recpYkiho
-            row["_recp"] = new JArray((rr["recipient"] as JArray ?? new JArray()).Select(x => new JArray(
-                (string)find((string)x["reference"])?["identifier"]?[0]?["value"], (string)find((string)x["reference"])?["name"] ?? (string)x["display"])));
+            row["_recp"] = new JArray((rr["recipient"] as JArray ?? new JArray()).Select(x =>
+            {
+                JObject org = find((string)x["reference"]);
+                return new JArray((string)org?["identifier"]?[0]?["value"], (string)org?["name"] ?? (string)x["display"]);
+            }));
             for (int i = 0; i < row["_recp"].Count(); i++)
             {
                 row["recpYkiho" + (i + 1)] = row["_recp"][i][0];
