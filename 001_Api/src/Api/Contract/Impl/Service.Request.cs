@@ -43,7 +43,7 @@ namespace Elmetro.Di.Api.Contract.Impl
             //수신기관 체크
             bool isRcv = false;
             HRespYadm hRespMyYadm = null;
-            if (req.FomVer != null)
+            if (req.FomVer == "091")
             {
                 if (req.FomVer == "091")
                 {
