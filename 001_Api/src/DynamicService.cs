@@ -335,9 +335,9 @@ namespace Elmetro.Di.Api.Contract.Impl
 
             if (metadataObj != null && elementsObj != null)
             {
-                string strSuplDataFomCd = metadataObj.GetValue("SUPL_DATA_FOM_CD").ToString();
-                string strInsupTpCd = metadataObj.GetValue("INSUP_TP_CD").ToString();
-                string strFomRefBizTpCd = metadataObj.GetValue("FOM_REF_BIZ_TP_CD").ToString();
+                string strSuplDataFomCd = metadataObj.GetValue("SUPL_DATA_FOM_CD")?.ToString();
+                string strInsupTpCd = metadataObj.GetValue("INSUP_TP_CD")?.ToString();
+                string strFomRefBizTpCd = metadataObj.GetValue("FOM_REF_BIZ_TP_CD")?.ToString();
                 if (string.IsNullOrEmpty(strSuplDataFomCd) || string.IsNullOrEmpty(strInsupTpCd) || string.IsNullOrEmpty(strFomRefBizTpCd))
                 {
                     return;
