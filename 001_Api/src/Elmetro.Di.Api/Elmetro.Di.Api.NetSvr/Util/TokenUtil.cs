@@ -149,7 +149,7 @@ namespace Elmetro.Di.Api.Util
                     }
                 }
             }
-            else if (token != null && Convert.ToInt64(token.ExpiredDate) + 100000L > Convert.ToInt64(_tokenService.GetTimeStamp()))
+            else if (token != null && Convert.ToInt64(token.ExpiredDate) < Convert.ToInt64(_tokenService.GetTimeStamp()) + 100000L)
             {
                 resp = this.UpdateToken(ref token);
                 if (!resp.Success)
@@ -219,7 +219,7 @@ namespace Elmetro.Di.Api.Util
                     throw new Exception(string.Format(response.ErrorMessage));
                 }
             }
-            else if (token != null && Convert.ToInt64(token.ExpiredDate) + 100000L > Convert.ToInt64(_tokenService.GetTimeStamp()))
+            else if (token != null && Convert.ToInt64(token.ExpiredDate) < Convert.ToInt64(_tokenService.GetTimeStamp()) + 100000L)
             {
                 HResp updateToken = this.UpdateToken(ref token);
                 if (!updateToken.Success)
