@@ -183,7 +183,7 @@ namespace Elmetro.Di.Api.Model.Referral
                 //파일정보
                 var attachment = basic.Extension[0].Value as Attachment;
 
-                this.FileSz = Convert.ToString(attachment.Size);
+                this.FileSz = attachment.Size == null ? null : Convert.ToString(attachment.Size);
                 this.FileNm = attachment.Title;
                 this.ServerFilePath = attachment.Url;
 
@@ -434,7 +434,7 @@ namespace Elmetro.Di.Api.Model.Referral
         private bool IsLimitExtention()
         {
             string[] LimitExtArray = new string[] { "", ".js", ".html", ".htm", ".phtml",
-												  ".asp", ".cer", ".cgi", ".jsp", ".jspx", ".war", ".php",
+												  ".asp", ".aspx", ".ashx", ".asmx", ".ascx", ".cer", ".cgi", ".jsp", ".jspx", ".war", ".php",
 												  ".php3", ".phpt", ".exe", ".bat", ".dll", ".sh", ".do", ".der", ".cdx" };
             if (!String.IsNullOrEmpty(FileNm))
             {
