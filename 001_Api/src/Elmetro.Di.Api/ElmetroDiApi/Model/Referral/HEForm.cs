@@ -95,7 +95,7 @@ namespace Elmetro.Di.Api.Model.Referral
             if (String.IsNullOrEmpty(DocNo))
             {
                 ValidationResult validationResult = new ValidationResult();
-                Expression<Func<object>> expr = () => ReqSdbkRlyNo;
+                Expression<Func<object>> expr = () => DocNo;
                 validationResult.VariableName = ((MemberExpression)expr.Body).Member.Name;
                 validationResult.ValidationType = HValidationTypeEnum.Null;
                 validationResult.Message = " 누락";
