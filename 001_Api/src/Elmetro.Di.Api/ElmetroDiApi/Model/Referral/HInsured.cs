@@ -202,7 +202,7 @@ namespace Elmetro.Di.Api.Model.Referral
                 validationResult.MakeErrorCode();
                 validationResults.Add(validationResult);
             }
-            else if (InsuredTp == HInsuredTpEnum.NHIS || InsuredTp == HInsuredTpEnum.AutomobileAccident)
+            else if (InsuredTp == HInsuredTpEnum.NHIS || InsuredTp == HInsuredTpEnum.AutomobileAccident || InsuredTp == HInsuredTpEnum.ChoiceMedicalAidBySdbk)
             {
                 if (InsuredTp == HInsuredTpEnum.ChoiceMedicalAidBySdbk)
                 {
