@@ -365,6 +365,10 @@ namespace Elmetro.Di.Api.Model.Referral
                             {
                                 this.SdbkTp = ToSendbackTypeEnum(ext.Value.ToString());
                             }
+                            else if (ext.Url == "http://www.elmetro.or.kr/referral/request/request_return")
+                            {
+                                this.RpyReq = ToRpyReqEnum(ext.Value.ToString());
+                            }
                         }
                     }
                 }
@@ -1534,7 +1538,7 @@ namespace Elmetro.Di.Api.Model.Referral
                     }
                     else
                     {
-                        validationResults.AddRange(ptnt.Validation(FomVer, Insured.InsuredTp));
+                        validationResults.AddRange(ptnt.Validation(FomVer, Insured != null ? Insured.InsuredTp : HInsuredTpEnum.None));
                     }
                 }
 
@@ -2000,7 +2004,7 @@ namespace Elmetro.Di.Api.Model.Referral
                         }
                     }
                 }
-                if (string.IsNullOrEmpty(SndDept.FromDate))
+                if (SndDept != null && string.IsNullOrEmpty(SndDept.FromDate))
                 {
                     ValidationResult vldResult = new ValidationResult();
                     Expression<Func<object>> identity = () => this.SndDept.FromDate;
@@ -2010,7 +2014,7 @@ namespace Elmetro.Di.Api.Model.Referral
                     vldResult.MakeErrorCode();
                     validationResults.Add(vldResult);
                 }
-                else if (SndDept.FromDate.Length != 8)
+                else if (SndDept != null && SndDept.FromDate.Length != 8)
                 {
                     ValidationResult vldResult = new ValidationResult();
                     Expression<Func<object>> identity = () => this.SndDept.FromDate;
@@ -2033,7 +2037,7 @@ namespace Elmetro.Di.Api.Model.Referral
                 //외래일 경우 진료종료일 불가
                 if (this.VstTp == HVstTpEnum.Outpatient)
                 {
-                    if (!string.IsNullOrEmpty(SndDept.ToDate))
+                    if (SndDept != null && !string.IsNullOrEmpty(SndDept.ToDate))
                     {
                         ValidationResult vldResult = new ValidationResult();
                         Expression<Func<object>> identity = () => this.SndDept.ToDate;
@@ -2046,7 +2050,7 @@ namespace Elmetro.Di.Api.Model.Referral
                 }
                 else
                 {
-                    if (!string.IsNullOrEmpty(SndDept.ToDate) && SndDept.ToDate.Length != 8)
+                    if (SndDept != null && !string.IsNullOrEmpty(SndDept.ToDate) && SndDept.ToDate.Length != 8)
                     {
                         ValidationResult vldResult = new ValidationResult();
                         Expression<Func<object>> identity = () => this.SndDept.ToDate;
