@@ -880,6 +880,10 @@ namespace Elmetro.Di.Api.Model.Referral
             {
                 specialty.Add(this.SndDept.ToCoding("http://www.elmetro.or.kr/department"));
             }
+            if (this.SndDeptDtl != null)
+            {
+                specialty.Add(this.SndDeptDtl.ToCoding("http://www.elmetro.or.kr/department/datail"));
+            }
             if (this.RcvDept != null)
             {
                 specialty.Add(this.RcvDept.ToCoding("http://www.elmetro.or.kr/recipient/department"));
@@ -1424,7 +1428,7 @@ namespace Elmetro.Di.Api.Model.Referral
                     }
                     else
                     {
-                        validationList.AddRange(this.ptnt.Validation(this.FomVer,this.Insured.InsuredTp));
+                        validationList.AddRange(this.ptnt.Validation(this.FomVer,this.Insured != null ? this.Insured.InsuredTp : HInsuredTpEnum.None));
                     }
                     
                 }
@@ -1720,7 +1724,7 @@ namespace Elmetro.Di.Api.Model.Referral
                 if (!string.IsNullOrEmpty(EtcApndTxt) && Encoding.Default.GetBytes(this.EtcApndTxt).Length > 1000)
                 {
                     ValidationResult validationResult = new ValidationResult();
-                    Expression<Func<object>> expression = (() => this.EtcApndYn);
+                    Expression<Func<object>> expression = (() => this.EtcApndTxt);
                     validationResult.VariableName = ((MemberExpression)expression.Body).Member.Name;
                     validationResult.ValidationType = HValidationTypeEnum.Length;
                     validationResult.Message = "별도전달 첨부자료 기타내용 최대 크기 초과(1000byte)";
