@@ -92,6 +92,7 @@ namespace Elmetro.Di.Api.Contract.Impl
         private static HApndFile[] _fileUpList = null;
         private static readonly string logger = "Agent";
         public static bool bExec = false;
+        private Exception _openFileUploadError = null;
 
         public struct CDS
         {
@@ -173,6 +174,11 @@ namespace Elmetro.Di.Api.Contract.Impl
             {
                 OpenFileUpload();
 
+                if (_openFileUploadError != null)
+                {
+                    return ResponseError(backResp, HErrorType.Error, MethodBase.GetCurrentMethod(), "Unknown_Error", _openFileUploadError.Message, _openFileUploadError);
+                }
+
                 backResp.StringValue = "파일전송업로더를 실행합니다.";
                 backResp.Success = true;
             }
@@ -185,6 +191,7 @@ namespace Elmetro.Di.Api.Contract.Impl
         public void OpenFileUpload()
         {
             string strExePath = Application.StartupPath + "\\Elmetro.Di.FileUpload.exe";
+            _openFileUploadError = null;
 
             try
             {
@@ -203,11 +210,13 @@ namespace Elmetro.Di.Api.Contract.Impl
             {
                 Console.WriteLine(a.StackTrace);
                 _logUtil.SaveErrorLog(a.StackTrace, logger, "ERROR");
+                _openFileUploadError = a;
             }
             catch (Exception e)
             {
                 Console.WriteLine(e.StackTrace);
                 _logUtil.SaveErrorLog(e.StackTrace, logger, "ERROR");
+                _openFileUploadError = e;
             }
 
 
