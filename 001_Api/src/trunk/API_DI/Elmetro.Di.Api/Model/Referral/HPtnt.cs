@@ -86,7 +86,7 @@ namespace Elmetro.Di.Api.Model.Referral
         /// <param name="patient">FHIR Patient</param>
         public HPtnt(Patient patient)
         {
-            if (patient.Identifier[0].Value != null)
+            if (patient.Identifier.Count > 0 && patient.Identifier[0].Value != null)
             {
                 this.ssn = patient.Identifier[0].Value;
             }
@@ -259,6 +259,7 @@ namespace Elmetro.Di.Api.Model.Referral
             Identifier.Use = Identifier.IdentifierUse.Official;
             Identifier.System = SystemValues.SetOrganizationOid(organizationNumber);
             Identifier.Value = patientNumber;
+            this.PtntNo = patientNumber;
 
             return this;
         }
