@@ -71,6 +71,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (EndpointNotFoundException ex)
 				{
+					service.Abort();
 					var response = new ChunaResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -79,6 +80,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (Exception ex)
 				{
+					service.Abort();
 					var response = new ChunaResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -100,6 +102,7 @@ namespace ELMETRO.EformEntry.Service.Library
                 }
                 catch (EndpointNotFoundException ex)
                 {
+                    service.Abort();
                     var response = new ChunaResponse();
                     response.Result = false;
                     response.ErrorMessage = ex.Message;
@@ -108,6 +111,7 @@ namespace ELMETRO.EformEntry.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    service.Abort();
                     var response = new ChunaResponse();
                     response.Result = false;
                     response.ErrorMessage = ex.Message;
@@ -129,6 +133,7 @@ namespace ELMETRO.EformEntry.Service.Library
                 }
                 catch (EndpointNotFoundException ex)
                 {
+                    service.Abort();
                     var response = new ChunaResponse();
                     response.Result = false;
                     response.ErrorMessage = ex.Message;
@@ -137,6 +142,7 @@ namespace ELMETRO.EformEntry.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    service.Abort();
                     var response = new ChunaResponse();
                     response.Result = false;
                     response.ErrorMessage = ex.Message;
@@ -158,6 +164,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (EndpointNotFoundException ex)
 				{
+					service.Abort();
 					var response = new ChunaResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -166,6 +173,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (Exception ex)
 				{
+					service.Abort();
 					var response = new ChunaResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -187,6 +195,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (EndpointNotFoundException ex)
 				{
+					service.Abort();
 					var response = new ChunaListResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -195,6 +204,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (Exception ex)
 				{
+					service.Abort();
 					var response = new ChunaListResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -216,6 +226,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (EndpointNotFoundException ex)
 				{
+					service.Abort();
 					var response = new ChunaDataResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -224,6 +235,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (Exception ex)
 				{
+					service.Abort();
 					var response = new ChunaDataResponse();
 					response.Result = false;
 					response.ErrorMessage = ex.Message;
@@ -245,6 +257,7 @@ namespace ELMETRO.EformEntry.Service.Library
 				}
 				catch (Exception)
 				{
+					service.Abort();
 				}
 			}
 		}
