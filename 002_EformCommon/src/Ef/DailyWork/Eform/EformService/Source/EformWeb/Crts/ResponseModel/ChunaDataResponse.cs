@@ -39,7 +39,7 @@ namespace ELMETRO.EformEntry.ResponseModel
                 foreach (var prop in (jObject["tables"] as JObject).Properties())
                 {
                     string tbStr = prop.Value.ToString();
-                    if (!tbStr.Substring(0, 1).Equals("["))
+                    if (!tbStr.StartsWith("[", StringComparison.Ordinal))
                     {
                         StringBuilder sb = new StringBuilder();
                         sb.Append("[");
@@ -57,7 +57,7 @@ namespace ELMETRO.EformEntry.ResponseModel
             if (jElement != null && jElement.ContainsKey("APND_DATA_NO"))
             {
                 string tbStr = jElement["APND_DATA_NO"].ToString();
-                if (!tbStr.Substring(0, 1).Equals("["))
+                if (!tbStr.StartsWith("[", StringComparison.Ordinal))
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.Append("[");
