@@ -10,6 +10,7 @@ namespace ELMETRO.EformEntry.Model
     {
         private Columns _columns;
         private int index = -1;
+        private int position = -1;
         private List<Row> _lstRow = new List<Row>();
 
         public void Add(params string[] values)
@@ -62,17 +63,17 @@ namespace ELMETRO.EformEntry.Model
 
         bool IEnumerator.MoveNext()
         {
-            if (this.index >= this._lstRow.Count)
+            if (this.position >= this._lstRow.Count)
             {
-                this.Reset();
+                this.position = -1;
                 return false;
             }
-            return (++this.index < this._lstRow.Count);
+            return (++this.position < this._lstRow.Count);
         }
 
         void IEnumerator.Reset()
         {
-            this.Reset();
+            this.position = -1;
         }
 
         private void Reset()
@@ -102,7 +103,7 @@ namespace ELMETRO.EformEntry.Model
         }
 
         object IEnumerator.Current =>
-                this._lstRow[this.index];
+                this._lstRow[this.position];
 
         IEnumerator IEnumerable.GetEnumerator()
         {
