@@ -9,6 +9,7 @@ namespace ELMETRO.EformEntry.Model
     public class Tables : IEnumerator, IEnumerable
     {
         private int index = -1;
+        private int position = -1;
         private List<string> _lstKey = new List<string>();
         private Dictionary<string, Table> _dicTable = new Dictionary<string, Table>();
 
@@ -213,17 +214,17 @@ namespace ELMETRO.EformEntry.Model
 
         bool IEnumerator.MoveNext()
         {
-            if (this.index >= this._lstKey.Count)
+            if (this.position >= this._lstKey.Count)
             {
-                this.Reset();
+                this.position = -1;
                 return false;
             }
-            return (++this.index < this._lstKey.Count);
+            return (++this.position < this._lstKey.Count);
         }
 
         void IEnumerator.Reset()
         {
-            this.Reset();
+            this.position = -1;
         }
 
         private void Reset()
@@ -261,7 +262,7 @@ namespace ELMETRO.EformEntry.Model
         }
 
         object IEnumerator.Current =>
-                this._dicTable[this._lstKey[this.index]];
+                this._dicTable[this._lstKey[this.position]];
 
         IEnumerator IEnumerable.GetEnumerator()
         {
