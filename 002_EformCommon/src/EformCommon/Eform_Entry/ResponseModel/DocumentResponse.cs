@@ -116,7 +116,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
             if ( jObject.ContainsKey( "tables" ) ) {
                 foreach ( JProperty item in ((JObject)jObject["tables"]).Properties() ) {
                     string jsonString = item.Value.ToString();
-                    if ( !jsonString.Substring( 0, 1 ).Equals( "[") ) {
+                    if ( !jsonString.StartsWith( "[", StringComparison.Ordinal ) ) {
                         StringBuilder sb = new StringBuilder();
                         sb.Append( "[" );
                         sb.Append( jsonString );
@@ -130,7 +130,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
 
             if ( elemObj != null && elemObj.ContainsKey("APND_DATA_NO") ) {
                 string apndDataString = elemObj["APND_DATA_NO"].ToString();
-                if ( !apndDataString.Substring( 0, 1 ).Equals( "[" ) ) {
+                if ( !apndDataString.StartsWith( "[", StringComparison.Ordinal ) ) {
                     StringBuilder sb = new StringBuilder();
                     sb.Append( "[" );
                     sb.Append( apndDataString );
