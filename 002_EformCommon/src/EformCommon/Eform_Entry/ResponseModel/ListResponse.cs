@@ -35,7 +35,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
 
         public string GetDataResultByColIndex( int rowIndex, int colIndex ) {
             string value = string.Empty;
-            if ( _data == null || _data.ToString().Equals("[]") ) {
+            if ( _data == null || _data.ToString().Equals("[]") || _data.ToString().Equals( string.Empty ) ) {
                 return string.Empty;
             }
             DataTable table = JArray.Parse( _data.ToString() ).ToObject( typeof( DataTable ) ) as DataTable;
@@ -49,7 +49,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
 
         public string GetDataResultByColName( int rowIndex, string colName ) {
             string value = string.Empty;
-            if ( _data == null || _data.ToString().Equals( "[]" ) ) {
+            if ( _data == null || _data.ToString().Equals( "[]" ) || _data.ToString().Equals( string.Empty ) ) {
                 return string.Empty;
             }
             DataTable table = JArray.Parse( _data.ToString() ).ToObject( typeof( DataTable ) ) as DataTable;
@@ -62,7 +62,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
         }
 
         public int GetDataColCnt() {
-            if ( _data == null || _data.ToString().Equals( "[]" ) ) {
+            if ( _data == null || _data.ToString().Equals( "[]" ) || _data.ToString().Equals( string.Empty ) ) {
                 return 0;
             }
             DataTable table = JArray.Parse( _data.ToString() ).ToObject( typeof( DataTable ) ) as DataTable;
@@ -71,7 +71,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
         }
 
         public int GetDataRowCnt() {
-            if ( _data == null || _data.ToString().Equals( "[]" ) ) {
+            if ( _data == null || _data.ToString().Equals( "[]" ) || _data.ToString().Equals( string.Empty ) ) {
                 return 0;
             }
             DataTable table = JArray.Parse( _data.ToString() ).ToObject( typeof( DataTable ) ) as DataTable;
