@@ -21,7 +21,7 @@ namespace ELMETRO.EformEntry.Model {
             for ( int rowIndex = 0; rowIndex < copyApndData.Rows.Count; rowIndex++ ) {
                 AddRow();
                 for ( int colIndex = 0; colIndex < copyApndData.Columns.Count; colIndex++ ) {
-                    this.Rows[ rowIndex ][ colIndex ].Value = copyApndData.Rows[ rowIndex ][ colIndex ].Value;
+                    this.Rows[ this.Rows.Count - 1 ][ colIndex ].Value = copyApndData.Rows[ rowIndex ][ colIndex ].Value;
                 }
             }
         }
