@@ -11,6 +11,7 @@ namespace ELMETRO.EformEntry.Model {
         private string _key   = string.Empty;
         private string _value = string.Empty;
         private int index = -1;
+        private int position = -1;
 
         private List<string>         _lstKey  = new List<string>();
         private Dictionary<string,Data> _dicData = new Dictionary<string, Data>();
@@ -111,7 +112,7 @@ namespace ELMETRO.EformEntry.Model {
         #region Enumerator
         object IEnumerator.Current {
             get {
-                return _dicData[ _lstKey[ index ] ];
+                return _dicData[ _lstKey[ position ] ];
             }
         }
 
@@ -122,19 +123,20 @@ namespace ELMETRO.EformEntry.Model {
         }
 
         bool IEnumerator.MoveNext() {
-            if ( index >= _lstKey.Count ) {
-                Reset();
+            if ( position >= _lstKey.Count ) {
+                position = -1;
                 return false;
             }
-            return ++index < _lstKey.Count;
+            return ++position < _lstKey.Count;
         }
 
         void IEnumerator.Reset() {
-            Reset();
+            position = -1;
         }
 
         private void Reset() {
             index = -1;
+            position = -1;
         }
         #endregion
     }
