@@ -415,6 +415,10 @@ namespace ELMETRO.EformEntry.Model
                 ServiceLibrary library = new ServiceLibrary();
                 if (!library.userToken(document.Ykiho))
                 {
+                    foreach (Thread runningThread in threadBowl)
+                    {
+                        runningThread.Join();
+                    }
                     ELMETRO.EformEntry.ResponseModel.MasterResponse masterResponse = new ELMETRO.EformEntry.ResponseModel.MasterResponse();
                     masterResponse.Result = false;
                     masterResponse.ErrorMessage = "토큰생성에러";
