@@ -44,9 +44,9 @@ namespace ELMETRO.EformEntry.Util
             int intResult = 0;
             DataTable tblDataSet = new DataTable();
 
-            _tblKeyData.Clear();
-            _tblValueData.Clear();
-            _tblFileData.Clear();
+            _tblKeyData = new DataTable();
+            _tblValueData = new DataTable();
+            _tblFileData = new DataTable();
             _tblLmitExtd.Clear();
 
             _strSuplDataFomNm = string.Empty;
