@@ -100,7 +100,7 @@ namespace Elmetro.Ef.Agent.Update
                 StartAgent();
                 KillApplication("ElmetroAgentUpdate");
             }
-            else if (updatelog != String.Empty)
+            else if (updateErrlog == String.Empty)
             {
                 pgbUpdate.Style = ProgressBarStyle.Continuous;
                 pgbUpdate.Value = 100;
@@ -221,7 +221,7 @@ namespace Elmetro.Ef.Agent.Update
 
             if (sw_biz_tp_cd == "SD")
             {
-                client.DownloadFileAsync(new Uri(requestUrl), dbSavedFilePath);
+                client.DownloadFile(new Uri(requestUrl), dbSavedFilePath);
 
 
                 //app.config 파일 stdDbVersion 업데이트 해주기
@@ -230,7 +230,7 @@ namespace Elmetro.Ef.Agent.Update
             }
             else
             {
-                client.DownloadFileAsync(new Uri(requestUrl), savedFilePath);
+                client.DownloadFile(new Uri(requestUrl), savedFilePath);
             }
 
             while (client.IsBusy) ;
