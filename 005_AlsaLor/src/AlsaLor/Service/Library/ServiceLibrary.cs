@@ -99,6 +99,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception)
                 {
+                    client.Abort();
                 }
             }
         }
@@ -122,6 +123,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespYadm()
                     {
                         Success = false,
@@ -151,6 +153,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespSdbkYadmInfo()
                     {
                         Success = false,
@@ -180,6 +183,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespSdbkYadmAddrCity()
                     {
                         Success = false,
@@ -209,6 +213,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespSdbkYadmAddrDtl()
                     {
                         Success = false,
@@ -278,6 +283,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespSdbkYadm()
                     {
                         Success = false,
@@ -310,6 +316,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespSick()
                     {
                         Success = false,
@@ -342,6 +349,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkSnds()
                     {
                         Success = false,
@@ -373,6 +381,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkRcvs()
                     {
                         Success = false,
@@ -402,6 +411,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkRcvs()
                     {
                         Success = false,
@@ -434,6 +444,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkSnd()
                     {
                         Success = false,
@@ -463,6 +474,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkRcv()
                     {
                         Success = false,
@@ -498,6 +510,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     result.Success = false;
                     result.ErrCd = COM_INTERNAL_ERROR;
                     result.ErrMsg = ex.Message;
@@ -528,6 +541,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     result = new Resp();
                     result.Success = false;
                     result.ErrCd = COM_INTERNAL_ERROR;
@@ -557,6 +571,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     result = new Resp();
                     result.Success = false;
                     result.ErrCd = COM_INTERNAL_ERROR;
@@ -589,6 +604,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespDept()
                     {
                         Success = false,
@@ -618,6 +634,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespDept()
                     {
                         Success = false,
@@ -651,6 +668,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespYadmStc()
                     {
                         Success = false,
@@ -679,6 +697,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespRankYadm()
                     {
                         Success = false,
@@ -707,6 +726,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespRankYadm()
                     {
                         Success = false,
@@ -735,6 +755,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespRankYadm()
                     {
                         Success = false,
@@ -763,6 +784,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespRankYadm()
                     {
                         Success = false,
@@ -795,6 +817,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new Resp()
                     {
                         Success = false,
@@ -824,6 +847,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new Resp()
                     {
                         Success = false,
@@ -854,6 +878,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkSnd()
                     {
                         Success = false,
@@ -884,6 +909,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkSnd()
                     {
                         Success = false,
@@ -914,6 +940,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkSnd()
                     {
                         Success = false,
@@ -944,6 +971,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReqSdbkSnd()
                     {
                         Success = false,
@@ -978,6 +1006,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespReq()
                     {
                         Success = false,
@@ -1012,6 +1041,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new RespSdbk()
                     {
                         Success = false,
@@ -1042,6 +1072,7 @@ namespace AlsaLor.Service.Library
                 }
                 catch (Exception ex)
                 {
+                    client.Abort();
                     return new Resp()
                     {
                         Success = false,
