@@ -16,19 +16,19 @@ namespace AlsaLor.EntityTranslator
             else
             {
                 var ret = new SdbkYadmInfo();
-                ret.SdbkYadmSidoInfos = new SdbkYadmSidoInfo[value.SdbkYadmSidoInfos.Length];
-                ret.SdbkYadmDeptInfos = new SdbkYadmDeptInfo[value.SdbkYadmDeptInfos.Length];
-                ret.SdbkYadmDivInfos = new SdbkYadmDivInfo[value.SdbkYadmDivInfos.Length];
+                ret.SdbkYadmSidoInfos = new SdbkYadmSidoInfo[value.SdbkYadmSidoInfos?.Length ?? 0];
+                ret.SdbkYadmDeptInfos = new SdbkYadmDeptInfo[value.SdbkYadmDeptInfos?.Length ?? 0];
+                ret.SdbkYadmDivInfos = new SdbkYadmDivInfo[value.SdbkYadmDivInfos?.Length ?? 0];
 
-                for (int i = 0; value.SdbkYadmSidoInfos.Length > i; i++)
+                for (int i = 0; ret.SdbkYadmSidoInfos.Length > i; i++)
                 {
                     ret.SdbkYadmSidoInfos[i] = SdbkYadmSidoInfoTrns.ConvertToCom(value.SdbkYadmSidoInfos[i]);
                 }
-                for (int i = 0; value.SdbkYadmDeptInfos.Length > i; i++)
+                for (int i = 0; ret.SdbkYadmDeptInfos.Length > i; i++)
                 {
                     ret.SdbkYadmDeptInfos[i] = SdbkYadmDeptInfoTrns.ConvertToCom(value.SdbkYadmDeptInfos[i]);
                 }
-                for (int i = 0; value.SdbkYadmDivInfos.Length > i; i++)
+                for (int i = 0; ret.SdbkYadmDivInfos.Length > i; i++)
                 {
                     ret.SdbkYadmDivInfos[i] = SdbkYadmDivInfoTrns.ConvertToCom(value.SdbkYadmDivInfos[i]);
                 }
