@@ -159,7 +159,7 @@ namespace Elmetro.Di.Agent
                     log.Error(message);
                 }
                 int idx = ni.Text.LastIndexOf("-");
-                string serverTypeText = ni.Text.Replace(ni.Text.Substring(0, idx + 1), "");
+                string serverTypeText = idx < 0 ? ni.Text : ni.Text.Replace(ni.Text.Substring(0, idx + 1), "");
                 string message1 = messageUtil.SetMessage("msg.agent.start", serverTypeText);
                 log.Info(message1);
 
