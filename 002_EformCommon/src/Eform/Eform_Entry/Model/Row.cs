@@ -14,6 +14,7 @@ namespace ELMETRO.EformEntry.Model
         private Dictionary<string, Row> _dicRow = new Dictionary<string, Row>();
         private string _value = string.Empty;
         private int index = -1;
+        private int position = -1;
 
         public Row()
         {
@@ -38,17 +39,17 @@ namespace ELMETRO.EformEntry.Model
 
         bool IEnumerator.MoveNext()
         {
-            if (this.index >= this._lstKey.Count)
+            if (this.position >= this._lstKey.Count)
             {
-                this.Reset();
+                this.position = -1;
                 return false;
             }
-            return (++this.index < this._lstKey.Count);
+            return (++this.position < this._lstKey.Count);
         }
 
         void IEnumerator.Reset()
         {
-            this.Reset();
+            this.position = -1;
         }
 
         private void Reset()
@@ -92,7 +93,7 @@ namespace ELMETRO.EformEntry.Model
         }
 
         object IEnumerator.Current =>
-                this._dicRow[this._lstKey[this.index]];
+                this._dicRow[this._lstKey[this.position]];
 
         IEnumerator IEnumerable.GetEnumerator()
         {
