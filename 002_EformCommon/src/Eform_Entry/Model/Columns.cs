@@ -8,6 +8,7 @@ namespace ELMETRO.EformEntry.Model {
     [Guid("4CD55E75-4763-4417-B4F4-BD43889FBB53")]
     public class Columns : IEnumerator,IEnumerable {
         private int index = -1;
+        private int position = -1;
 
         private List<string>            _lstKey    = new List<string>();
         private Dictionary<string,Column> _dicColumn = new Dictionary<string, Column>();
@@ -75,7 +76,7 @@ namespace ELMETRO.EformEntry.Model {
         #region Enumerator
         object IEnumerator.Current {
             get {
-                return _lstKey[index];
+                return _lstKey[position];
             }
         }
 
@@ -86,19 +87,20 @@ namespace ELMETRO.EformEntry.Model {
         }
 
         bool IEnumerator.MoveNext() {
-            if ( index >= _lstKey.Count ) {
-                Reset();
+            if ( position >= _lstKey.Count ) {
+                position = -1;
                 return false;
             }
-            return ++index < _lstKey.Count;
+            return ++position < _lstKey.Count;
         }
 
         void IEnumerator.Reset() {
-            Reset();
+            position = -1;
         }
 
         private void Reset() {
             index = -1;
+            position = -1;
         }
         #endregion
     }
