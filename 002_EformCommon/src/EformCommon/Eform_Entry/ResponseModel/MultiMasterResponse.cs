@@ -10,6 +10,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
     public class MultiMasterResponse : IEnumerator, IEnumerable {
         private readonly object oLock = new object();
         private int index = -1;
+        private int position = -1;
         private string _errorMessage;
         
 
@@ -63,7 +64,7 @@ namespace ELMETRO.EformEntry.ResponseModel {
         private List<MasterResponse> _lstMasterResponse = new List<MasterResponse>();
         object IEnumerator.Current {
             get {
-                return _lstMasterResponse[ index ];
+                return _lstMasterResponse[ position ];
             }
         }
 
@@ -74,15 +75,15 @@ namespace ELMETRO.EformEntry.ResponseModel {
         }
 
         bool IEnumerator.MoveNext() {
-            if ( index >= _lstMasterResponse.Count ) {
-                Reset();
+            if ( position >= _lstMasterResponse.Count ) {
+                position = -1;
                 return false;
             }
-            return ++index < _lstMasterResponse.Count;
+            return ++position < _lstMasterResponse.Count;
         }
 
         void IEnumerator.Reset() {
-            index = -1;
+            position = -1;
         }
 
         private void Reset() {
