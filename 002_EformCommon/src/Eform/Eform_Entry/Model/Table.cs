@@ -106,7 +106,7 @@ namespace ELMETRO.EformEntry.Model
                 this.Rows.AddRow();
                 for (int k = 0; k < copyTable.Columns.Count; k++)
                 {
-                    this.Rows[j][k].Value = copyTable.Rows[j][k].Value;
+                    this.Rows[this.Rows.Count - 1][k].Value = copyTable.Rows[j][k].Value;
                 }
             }
         }
