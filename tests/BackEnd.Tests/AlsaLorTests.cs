@@ -1,10 +1,14 @@
 using System;
 using System.Linq;
+using System.ServiceModel;
 using System.Threading;
 using AlsaLor.Enum;
+using AlsaLor.EntityTranslator;
 using AlsaLor.Model;
 using AlsaLor.Service.Library;
 using Elmetro.Di.Agent.Control;
+using Elmetro.Di.Api.Model.Referral;
+using Elmetro.Di.Api.Model.Response;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -123,6 +127,29 @@ namespace BackEnd.Tests
                 Assert.True(byId.Success, byId.ErrMsg);
                 Assert.Equal(req.ReqSdbkNo, byId.ReqSdbkSnd.ReqSdbkNo);
                 Assert.Equal("홍길동", byId.ReqSdbkSnd.PatNm);
+            });
+        }
+
+        [Fact]
+        public void Form_090_referral_keeps_its_detail_department_and_updates()
+        {
+            OnOwnThread(() =>
+            {
+                // an EMR on the 090 form calls the agent's IService itself: AlsaLor's Req carries no form version
+                HReq req = ReqTrns.ConvertToApi(NewReq());
+                req.FomVer = "090";
+                req.SndDeptDtl = new HDept { Code = "0101", Name = "소화기내과" };
+                using (ServiceClient client = new ServiceClient(lib.Binding, new EndpointAddress(lib.Url)))
+                {
+                    HRespReqSdbkSnd sent = client.HCreReq(Snd, req);
+                    Assert.True(sent.Success, sent.ErrorCode + " " + sent.ErrorMessage);
+                    HReq back = client.HSrchReqMngrId(Snd, sent.Referral.ReqSdbkRlyNo).HRequest;
+                    Assert.Equal("0101", back.SndDeptDtl?.Code);
+
+                    HRespReqSdbkSnd updated = client.HUpdReq(Snd, back);
+
+                    Assert.True(updated.Success, updated.ErrorCode + " " + updated.ErrorMessage);
+                }
             });
         }
 
