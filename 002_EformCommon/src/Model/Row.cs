@@ -52,11 +52,6 @@ namespace ELMETRO.EformEntry.Model
             this.position = -1;
         }
 
-        private void Reset()
-        {
-            this.index = -1;
-        }
-
         public Row this[int index]
         {
             get

@@ -85,10 +85,6 @@ namespace ELMETRO.EformEntry.ResponseModel {
         void IEnumerator.Reset() {
             position = -1;
         }
-
-        private void Reset() {
-            index = -1;
-        }
         #endregion
     }
 }
