@@ -92,7 +92,6 @@ namespace Elmetro.Di.Api.Contract.Impl
         private static HApndFile[] _fileUpList = null;
         private static readonly string logger = "Agent";
         public static bool bExec = false;
-        private Exception _openFileUploadError = null;
 
         public struct CDS
         {
@@ -172,11 +171,11 @@ namespace Elmetro.Di.Api.Contract.Impl
 
             try
             {
-                OpenFileUpload();
+                Exception openError = OpenFileUpload();
 
-                if (_openFileUploadError != null)
+                if (openError != null)
                 {
-                    return ResponseError(backResp, HErrorType.Error, MethodBase.GetCurrentMethod(), "Unknown_Error", _openFileUploadError.Message, _openFileUploadError);
+                    return ResponseError(backResp, HErrorType.Error, MethodBase.GetCurrentMethod(), "Unknown_Error", openError.Message, openError);
                 }
 
                 backResp.StringValue = "파일전송업로더를 실행합니다.";
@@ -188,10 +187,9 @@ namespace Elmetro.Di.Api.Contract.Impl
             }
             return backResp;
         }
-        public void OpenFileUpload()
+        public Exception OpenFileUpload()
         {
             string strExePath = Application.StartupPath + "\\Elmetro.Di.FileUpload.exe";
-            _openFileUploadError = null;
 
             try
             {
@@ -210,14 +208,15 @@ namespace Elmetro.Di.Api.Contract.Impl
             {
                 Console.WriteLine(a.StackTrace);
                 _logUtil.SaveErrorLog(a.StackTrace, logger, "ERROR");
-                _openFileUploadError = a;
+                return a;
             }
             catch (Exception e)
             {
                 Console.WriteLine(e.StackTrace);
                 _logUtil.SaveErrorLog(e.StackTrace, logger, "ERROR");
-                _openFileUploadError = e;
+                return e;
             }
+            return null;
 
 
         }
