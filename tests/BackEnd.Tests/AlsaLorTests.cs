@@ -149,6 +149,12 @@ namespace BackEnd.Tests
                     HRespReqSdbkSnd updated = client.HUpdReq(Snd, back);
 
                     Assert.True(updated.Success, updated.ErrorCode + " " + updated.ErrorMessage);
+
+                    back.Ptnt = null;   // an update that leaves the patient as it is
+                    HRespReqSdbkSnd kept = client.HUpdReq(Snd, back);
+
+                    Assert.True(kept.Success, kept.ErrorCode + " " + kept.ErrorMessage);
+                    Assert.Equal("홍길동", kept.Referral.PatNm);
                 }
             });
         }
@@ -247,6 +253,16 @@ namespace BackEnd.Tests
                 Assert.Equal(sdbk.ReqSdbkNo, lib.SrchReqSdbkRcvById(Second, row.ReqSdbkRlyNo).ReqSdbkRcv.ReqSdbkNo);
                 Assert.True(lib.SrchYadmStc(Second, DateTime.Today, DateTime.Today).YadmStc.RecpSdbkCnt > 0);
                 Assert.Contains(lib.SrchRankYadmSdbkRcv(Second, DateTime.Today, DateTime.Today).RankYadms, r => r.Code == Rcv);
+
+                using (ServiceClient client = new ServiceClient(lib.Binding, new EndpointAddress(lib.Url)))
+                {
+                    HSdbk back = client.HSrchSdbkMngrId(Rcv, sent.ReqSdbkSnd.ReqSdbkRlyNo).HSendback;
+                    back.Ptnt = null;   // an update that leaves the patient as it is
+                    HRespReqSdbkSnd kept = client.HUpdSdbk(Rcv, back);
+
+                    Assert.True(kept.Success, kept.ErrorCode + " " + kept.ErrorMessage);
+                    Assert.Equal("홍길동", kept.Referral.PatNm);
+                }
             });
         }
 

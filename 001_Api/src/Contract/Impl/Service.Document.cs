@@ -301,6 +301,7 @@ namespace Elmetro.Di.Api.Contract.Impl
             else
             {
                 patientReference = ResourceUtil.GetPatientReference(bundle);
+                sdbk.Ptnt = sdbk.Ptnt ?? orgSdbk.Ptnt;
             }
             sdbk.Ptnt.Referenced = patientReference;
 

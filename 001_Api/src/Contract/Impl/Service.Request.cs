@@ -245,6 +245,7 @@ namespace Elmetro.Di.Api.Contract.Impl
             else
             {
                 reference = ResourceUtil.GetPatientReference(managerOrigin);
+                req.Ptnt = req.Ptnt ?? reqOrigin.Ptnt;
             }
 
             req.Ptnt.Referenced = reference;
