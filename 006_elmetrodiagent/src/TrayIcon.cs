@@ -1132,7 +1132,7 @@ namespace Elmetro.Di.Agent
             var downloadURL = string.Format("{0}/downloadDbFile?ykiho={1}", url, ykiho);
 
             client = new WebClient();
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
             //파일 삭제 후 다시만들기
             System.IO.File.Delete(as_file_copy_path);
@@ -1164,7 +1164,7 @@ namespace Elmetro.Di.Agent
                 var downloadURL = string.Format("{0}/agentDownload?sw_biz_tp_cd={1}&compo_ver={2}", url, sw_biz_tp_cd, compo_ver);
 
                 client = new WebClient();
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
                 //파일 삭제 후 다시만들기
                 System.IO.File.Delete("ElmetroAgentUpdate.exe");

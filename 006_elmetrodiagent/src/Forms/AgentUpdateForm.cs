@@ -155,7 +155,7 @@ namespace Elmetro.Di.Agent.Forms
             this.client = new WebClient();
 
             //// SSL 통신을 위한 처리
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
             this.client.DownloadProgressChanged += this.Client_DownloadProgressChanged;
             this.client.DownloadFileCompleted += this.Client_DownloadFileCompleted;
