@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Runtime.InteropServices;
 
 namespace Elmetro.Di.Api.Constant
@@ -8,7 +9,7 @@ namespace Elmetro.Di.Api.Constant
     {
         // OAuth Client
         public const string OAUTH_CLIENT_ID = "rm";
-        public const string OAUTH_CLIENT_SECRET = "secret";
+        public static readonly string OAUTH_CLIENT_SECRET = ConfigurationManager.AppSettings["OAuth.ClientSecret"];
 
         // Patient
         public const string PATIENT_SSN_SYSTEM_OID = "urn:oid:1.2.410.100110.40.1.3.1.1";
